@@ -238,7 +238,7 @@ public class CharacterControllerScript : Animals {
 
 		// Outside the play state the wolf is held in Idle, and no input, movement or stat change
 		// runs.
-		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.PLAY){
+		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.Play){
 			if(mCharacterState!=eCHARACTERSTATE.Idle)
 			{
 				ChangeAnimation(eCHARACTERSTATE.Idle);
@@ -994,7 +994,7 @@ public class CharacterControllerScript : Animals {
 
 	public void OnEnemyHitting(GameObject attackingEnemy){
 		// Hits land at most once every 2 seconds.
-		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.PLAY || Time.time < _NExtAttackTime)
+		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.Play || Time.time < _NExtAttackTime)
 		{
 			return;
 		}

@@ -275,7 +275,7 @@ public class GamePlayManager : MonoBehaviour
         switch (mGameState)
         {
             // In Instruction state a tap anywhere dismisses help. The mission page then goes
-            // straight to play in DEFAULT mode.
+            // straight to play in free roam mode.
             case eGAME_STATE.Instruction:
                 SoundManager.mInstance.PlayEffectsButton();
                 EnableMissionPage();
@@ -327,13 +327,13 @@ public class GamePlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// DEFAULT mode has no mission panel and goes straight to play. When called from Pause the
+    /// Free roam mode has no mission panel and goes straight to play. When called from Pause the
     /// state stays Pause, so the pause buttons keep working and every TargetChanger gets
     /// ChangeTargetNo.
     /// </summary>
     public void EnableMissionPage()
     {
-        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.DEFAULT)
+        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.FREE_ROAM)
         {
             mg_LoadingPage.SetActive(false);
             mg_HelpUI.SetActive(false);
@@ -370,7 +370,7 @@ public class GamePlayManager : MonoBehaviour
     }
     void DisableMissionPage()
     {
-        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.DEFAULT)
+        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.FREE_ROAM)
         {
             return;
         }
@@ -391,8 +391,8 @@ public class GamePlayManager : MonoBehaviour
         i_Score = 0;
         i_TotalScore = PlayerPrefs.GetInt(GlobalVariables.g_sTotalPointsScored);
         mg_PlayScore.guiText.text = "" + i_Score;
-        // The level-up HUD exists only in DEFAULT mode and is hidden in every other mode.
-        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.DEFAULT)
+        // The level-up HUD exists only in free roam mode and is hidden in every other mode.
+        if (GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.FREE_ROAM)
         {
             if (mg_LevelUpScoreText)
             {
@@ -494,10 +494,11 @@ public class GamePlayManager : MonoBehaviour
             iLevelEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2);
             iTotalLevels = GlobalVariables.g_iTotalLevelsInTheme2;
         }
+        mg_LevelCompleteUI.GetComponent<ButtonAnims>().CallAllAnims();
         if (iLevelplayed == 15)
         {
             // The NextLevel button must be active here, because GameObject.Find cannot see
-            // inactive objects.
+            // inactive objects, so the page is shown first.
             GameObject.Find("NextLevel").guiTexture.enabled = false;
         }
         // From here iLevelplayed holds the next level number. The rate check below therefore runs
@@ -521,7 +522,6 @@ public class GamePlayManager : MonoBehaviour
         Invoke("DisplayScore",0.5f);
         DisableGamePlayUI();
         mGameState = eGAME_STATE.LevelComplete;
-        mg_LevelCompleteUI.GetComponent<ButtonAnims>().CallAllAnims();
         if (iLevelplayed == 3 || iLevelplayed == 6 || iLevelplayed == 9)
         {
             CheckForRateCall();

@@ -18,6 +18,7 @@ public class IntegerInApps :MonoBehaviour {
 	
 	void Start()
 	{
+		GoogleIAB.purchaseSucceeded += purchaseSucessEvent;
 	}
 
 	public void purchaseSucessEvent(GooglePurchase purchase)

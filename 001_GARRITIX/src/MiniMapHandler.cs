@@ -30,7 +30,7 @@ public class MiniMapHandler : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		if (GamePlayManager.Instance.mGameState == eGAME_STATE.GAMEPLAY) {
+		if (GamePlayManager.Instance.mGameState == eGAME_STATE.Play) {
 			UpdateMinimapPositionBasedOnDistanceBetweenEnemyAndPlayer ();
 		}
 
