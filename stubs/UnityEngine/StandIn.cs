@@ -265,7 +265,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}
