@@ -209,7 +209,7 @@ public class EnemyAI : Animals
 				_rotation = Quaternion.LookRotation (_relativePosi);
 				
 				transform.rotation = Quaternion.Slerp (transform.rotation, _rotation, Time.deltaTime * _lookSpeed);
-				transform.Translate ((-Vector3.forward) * Time.deltaTime * _followSpeed);
+				transform.Translate (Vector3.forward * Time.deltaTime * _followSpeed);
 			} else {
 				// Stops closing in at 0.75 units so an attacker does not push into the player.
 				if(_distFromPlayer>0.75f)

@@ -647,7 +647,6 @@ public class GamePlayManager : MonoBehaviour
         {
             return;
         }
-        PlayerPrefs.SetInt(GlobalVariables.g_sCurrentLevelUpValue, mi_LevelUpValue);
         // Levels up only on strictly exceeding the target. The excess carries over and the target
         // doubles. Example: at 95/100, a Sheep (19) gives 114, which becomes level +1 at 14/200.
         // At most one level is gained per kill.
@@ -669,6 +668,7 @@ public class GamePlayManager : MonoBehaviour
             }
 
         }
+        PlayerPrefs.SetInt(GlobalVariables.g_sCurrentLevelUpValue, mi_LevelUpValue);
         if (mg_LevelUpScoreText)
         {
             mg_LevelUpScoreText.guiText.text = mi_LevelUpValue.ToString() + "/" + mi_LevelTargetValue.ToString();   
