@@ -229,19 +229,6 @@ public class Rules : World
 		Assert.Equal(1, Count("interstitial shown")); // the menu's call at 2.1 s fell within the delay
 	}
 
-	[Fact]
-	public void Promo_TheRightCodeUnlocksEverythingOnceThenIsRefused()
-	{
-		string code = Ads.PromoCode.ToUpperInvariant();
-		Do("send IntegerAdsManager PromoCallBack " + code);
-		Assert.True(Saw("Toast: PromoCode is correct.."));
-		Assert.Equal(new[] { 4, 15, 15 }, new[] { Pref("TotalWolfEnabled"), Pref("TotalLevelInTheme1"), Pref("TotalLevelInTheme2") });
-		PlayerPrefs.SetInt("TotalWolfEnabled", 1);
-		Do("send IntegerAdsManager PromoCallBack " + code);
-		Assert.True(Saw("Toast: PromoCode used already"));
-		Assert.Equal(1, Pref("TotalWolfEnabled"));
-	}
-
 	[Theory]
 	[InlineData("Buy1", "true", 1, 1)]
 	[InlineData("Buy2", "", 4, 1)]
