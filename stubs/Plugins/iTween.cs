@@ -63,9 +63,7 @@ public class iTween : MonoBehaviour
 		t.kind = kind;
 		if (args.Contains("time")) t.time = Convert.ToSingle(args["time"]);
 		if (args.Contains("delay")) t.delay = Convert.ToSingle(args["delay"]);
-		object e = args["easetype"];
-		if (e is EaseType) t.ease = (EaseType)e;
-		else if (e is string) t.ease = (EaseType)Enum.Parse(typeof(EaseType), (string)e, true);
+		if (args.Contains("easetype")) t.ease = (EaseType)args["easetype"];
 		t.onComplete = args["oncomplete"] as string;
 		t.onCompleteTarget = args.Contains("oncompletetarget") ? args["oncompletetarget"] as GameObject : target;
 		return t;
@@ -201,15 +199,8 @@ public class iTweenPath : MonoBehaviour
 	static iTweenPath Find(string name)
 	{
 		iTweenPath p;
-		if (paths.TryGetValue(name, out p))
-		{
-			if (p) return p;
-			paths.Remove(name); // left over from a world that is gone
-		}
-		// a path whose name was set after it was enabled
-		foreach (iTweenPath q in FindObjectsOfType<iTweenPath>())
-			if (q.enabled && q.pathName == name) { paths[name] = q; return q; }
-		return null;
+		// an entry left over from a world that is gone counts as none
+		return paths.TryGetValue(name, out p) && p ? p : null;
 	}
 
 	public static Vector3[] GetPath(string name)

@@ -55,12 +55,6 @@ namespace UnityEngine
 	public class GUIText : GUIElement
 	{
 		public string text = "";
-		public Vector2 pixelOffset;
-		public override Rect GetScreenRect()
-		{
-			Vector3 p = transform.position;
-			return new Rect(p.x * Screen.width + pixelOffset.x, p.y * Screen.height + pixelOffset.y, 0, 0);
-		}
 	}
 
 	public class Texture : Object
@@ -71,23 +65,17 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
+		public Color color = new Color(1, 1, 1, 1);
 		public Vector2 mainTextureOffset;
-		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Material(string name) { this.name = name; }
 		public Material(Material source)
 		{
 			name = source.name; color = source.color; mainTextureOffset = source.mainTextureOffset;
-			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
+		/// <summary>Only the main texture's offset is kept.</summary>
 		public void SetTextureOffset(string propertyName, Vector2 offset)
 		{
-			if (propertyName == "_MainTex") mainTextureOffset = offset; else offsets[propertyName] = offset;
-		}
-		public Vector2 GetTextureOffset(string propertyName)
-		{
-			Vector2 v;
-			return propertyName == "_MainTex" ? mainTextureOffset : offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
+			if (propertyName == "_MainTex") mainTextureOffset = offset;
 		}
 	}
 
@@ -109,14 +97,9 @@ namespace UnityEngine
 	{
 		public Vector3 min, max;
 		public Vector3 center { get { return (min + max) / 2; } }
-		public Vector3 size { get { return max - min; } }
 		public bool Intersects(Bounds o)
 		{
 			return min.x < o.max.x && max.x > o.min.x && min.y < o.max.y && max.y > o.min.y && min.z < o.max.z && max.z > o.min.z;
-		}
-		public bool Contains(Vector3 p)
-		{
-			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		}
 	}
 
@@ -204,7 +187,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
 	}
 
 	public class Collision
@@ -255,7 +237,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop;
 		float until = -1;
 		public bool isPlaying { get { return Time.time < until; } }
 		void Sound(AudioClip c, float delay, string how)

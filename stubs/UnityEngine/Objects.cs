@@ -48,7 +48,6 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true, keep, asset, awoken;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -94,7 +93,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c)); }
 		public T[] GetComponents<T>() where T : Component { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
 			return Hierarchy().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
@@ -105,12 +103,9 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public void SendMessage(string methodName) { StandIn.Send(this, methodName, null, false, true); }
-		public void SendMessage(string methodName, object value) { StandIn.Send(this, methodName, value, true, true); }
+		public void SendMessage(string methodName) { StandIn.Send(this, methodName, null, true); }
+		public void SendMessage(string methodName, object value) { StandIn.Send(this, methodName, value, true); }
 
 		public static GameObject Find(string name)
 		{
@@ -144,7 +139,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return owner.GetComponent(t); }
 		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
@@ -154,14 +148,11 @@ namespace UnityEngine
 		public GUIText guiText { get { return owner.guiText; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Collider collider { get { return owner.collider; } }
-		public Camera camera { get { return owner.camera; } }
-		public Animation animation { get { return owner.animation; } }
-		public AudioSource audio { get { return owner.audio; } }
 	}
 
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
@@ -187,7 +178,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Setting the parent keeps the world position and rotation, as Unity does.</summary>
 		public Transform parent
@@ -219,7 +209,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -228,10 +217,8 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : q.x / s.x, s.y == 0 ? 0 : q.y / s.y, s.z == 0 ? 0 : q.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(euler);
@@ -239,9 +226,7 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Translate(Vector3 d) { position += rotation * d; }
-		public void Translate(Vector3 d, Space relativeTo) { position += relativeTo == Space.Self ? rotation * d : d; }
 		public void LookAt(Vector3 target) { if ((target - position).sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(target - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 
 	public class Behaviour : Component
@@ -257,18 +242,14 @@ namespace UnityEngine
 				StandIn.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken, live, started;
 		public void Invoke(string methodName, float time) { StandIn.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { StandIn.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { StandIn.CancelInvokes(this, methodName); }
 		public bool IsInvoking(string methodName) { return StandIn.IsInvoking(this, methodName); }
-		public Coroutine StartCoroutine(IEnumerator routine) { return StandIn.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StandIn.StartCoroutine(this, null, methodName); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return StandIn.StartCoroutine(this, routine); }
 		/// <summary>Stops only coroutines started by that name.</summary>
 		public void StopCoroutine(string methodName) { StandIn.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { StandIn.StopCoroutines(this, null); }

@@ -50,7 +50,6 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && current.Any(t => t.phase == TouchPhase.Began); }
-		public static bool GetMouseButton(int button) { return button == 0 && current.Length > 0; }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
 	}
@@ -60,21 +59,15 @@ namespace UnityEngine
 		internal static Dictionary<string, object> store = new Dictionary<string, object>();
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return store.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { object v; return store.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return store.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { store[key] = value; }
-		public static void SetFloat(string key, float value) { store[key] = value; }
 		public static void SetString(string key, string value) { store[key] = value; }
 		public static bool HasKey(string key) { return store.ContainsKey(key); }
-		public static void DeleteKey(string key) { store.Remove(key); }
-		public static void DeleteAll() { store.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Application
 	{
-		public static string loadedLevelName { get { return StandIn.Scene; } }
 		/// <summary>Loads at the end of the frame, through the scene builder the host registered.</summary>
 		public static void LoadLevel(string name) { StandIn.LoadLevel(name); }
 		public static void OpenURL(string url) { StandIn.Out(string.Format("[{0:F2}] OpenURL {1}", Time.time, url)); }
@@ -97,7 +90,6 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Log("WARNING: " + message); }
 		public static void LogError(object message) { StandIn.Error(message == null ? "null" : message.ToString()); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	public static class Physics
@@ -120,7 +112,6 @@ namespace UnityEngine
 			}
 			return hitInfo.collider != null;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, distance);

@@ -307,7 +307,7 @@ namespace UnityEngine
 			if (m == null) return false;
 			object result = Guard(b, name, () => m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null));
 			IEnumerator routine = result as IEnumerator;
-			if (routine != null) StartCoroutine(b, routine, null);
+			if (routine != null) StartCoroutine(b, routine);
 			return true;
 		}
 
@@ -323,7 +323,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Send(GameObject g, string name, object arg, bool hasArg, bool requireReceiver)
+		internal static void Send(GameObject g, string name, object arg, bool requireReceiver)
 		{
 			bool any = false;
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
@@ -331,7 +331,7 @@ namespace UnityEngine
 			if (!any && requireReceiver) Debug.LogError("SendMessage " + name + " has no receiver! (on '" + g.name + "')");
 		}
 
-		internal static void Contact(GameObject g, string name, object arg) { if (!g.destroyed) Send(g, name, arg, true, false); }
+		internal static void Contact(GameObject g, string name, object arg) { if (!g.destroyed) Send(g, name, arg, false); }
 
 		internal static void Error(string text)
 		{
@@ -344,7 +344,6 @@ namespace UnityEngine
 		// ---------------- Invoke and coroutines ----------------
 
 		internal static void AddInvoke(MonoBehaviour b, string name, float t) { invokes.Add(new Invocation { target = b, method = name, due = Time.time + t }); }
-		internal static void CancelInvokes(MonoBehaviour b, string name) { invokes.RemoveAll(i => i.target == (object)b && (name == null || i.method == name)); }
 		internal static bool IsInvoking(MonoBehaviour b, string name) { return invokes.Any(i => i.target == (object)b && i.method == name); }
 
 		static void RunInvokes()
@@ -360,16 +359,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string name)
+		/// <summary>Runs to the first yield now. The game starts none by name, so StopCoroutine(name) stops none, as in Unity.</summary>
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
-			if (routine == null)
-			{
-				MethodInfo m = Method(b.GetType(), name);
-				if (m == null) { Debug.LogError("Coroutine '" + name + "' couldn't be started!"); return new Coroutine(); }
-				routine = Guard(b, name, () => m.Invoke(b, null)) as IEnumerator;
-				if (routine == null) return new Coroutine();
-			}
-			Routine r = new Routine { owner = b, name = name };
+			Routine r = new Routine { owner = b };
 			r.stack.Push(routine);
 			routines.Add(r);
 			Step(r);
