@@ -35,6 +35,7 @@ public class GameJobs : World
 		Assert.Equal(eGAME_STATE.Play, Game.mGameState);
 		Assert.True(Shown("GamePlayUI") && !Shown("Missions"));
 		foreach (string bar in new[] { "HealthBar", "HungryBar", "ThirstyBar" }) Near(50, Bar(bar), 0.1);
+		Near(100, Obj("HealthBar").guiTexture.pixelInset.width, 0.2); // half of its full 200 px
 		Assert.InRange(Bar("EnergyBar"), 40f, 50f);
 		Assert.True(Saw("Gplus: button hidden", mark));
 		Assert.Equal(0, StandIn.Errors);
