@@ -30,7 +30,7 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour target; public string method; public float due; }
 		class Routine
 		{
-			public MonoBehaviour owner; public string name;
+			public MonoBehaviour owner;
 			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
 			public float until; public int frame; public bool done;
 		}
@@ -120,11 +120,11 @@ namespace UnityEngine
 		// ---------------- world ----------------
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.IsAsset).ToList(); }
-		static List<MonoBehaviour> LiveBehaviours()
+		static IEnumerable<T> ActiveComponents<T>() where T : Component
 		{
-			return objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsAsset)
-				.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.live).ToList();
+			return objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsAsset).SelectMany(g => g.components.OfType<T>());
 		}
+		static List<MonoBehaviour> LiveBehaviours() { return ActiveComponents<MonoBehaviour>().Where(b => b.live).ToList(); }
 
 		internal static void Created(GameObject g) { objects.Add(g); }
 
@@ -157,14 +157,17 @@ namespace UnityEngine
 					if (h.activeInHierarchy) Wake(c);
 		}
 
+		/// <summary>OnDisable, and its Invokes and coroutines die.</summary>
+		static void Halt(MonoBehaviour b)
+		{
+			Sleep(b);
+			invokes.RemoveAll(i => i.target == (object)b);
+			routines.RemoveAll(r => r.owner == (object)b);
+		}
+
 		internal static void Deactivated(GameObject g)
 		{
-			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
-			{
-				Sleep(b);
-				invokes.RemoveAll(i => i.target == (object)b);
-				routines.RemoveAll(r => r.owner == (object)b);
-			}
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) Halt(b);
 		}
 
 		internal static void Reparented(GameObject g, bool wasActive)
@@ -213,10 +216,8 @@ namespace UnityEngine
 
 		static void Retire(MonoBehaviour b)
 		{
-			Sleep(b);
+			Halt(b);
 			if (b.awoken) Call(b, "OnDestroy", null);
-			invokes.RemoveAll(i => i.target == (object)b);
-			routines.RemoveAll(r => r.owner == (object)b);
 		}
 
 		// ---------------- Instantiate ----------------
@@ -369,9 +370,9 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b, string name)
+		internal static void StopCoroutines(MonoBehaviour b)
 		{
-			foreach (Routine r in routines.Where(r => r.owner == (object)b && (name == null || r.name == name))) r.done = true;
+			foreach (Routine r in routines.Where(r => r.owner == (object)b)) r.done = true;
 			routines.RemoveAll(r => r.done);
 		}
 
@@ -406,8 +407,7 @@ namespace UnityEngine
 
 		internal static List<Collider> Colliders()
 		{
-			return objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsAsset)
-				.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
+			return ActiveComponents<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
 		}
 
 		internal static bool Related(Transform a, Transform b)
