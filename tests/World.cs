@@ -82,15 +82,7 @@ public abstract class World
 	protected static string Text(string name) { return Obj(name).guiText.text; }
 	protected static float Bar(string name) { return Obj(name).GetComponent<GUIProgressBar>().mf_Percentage; }
 
-	protected static T F<T>(object o, string field)
-	{
-		for (Type t = o.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, All);
-			if (f != null) return (T)f.GetValue(o);
-		}
-		throw new MissingFieldException(o.GetType().Name, field);
-	}
+	protected static T F<T>(object o, string field) { return (T)Scenes.Field(o, field).GetValue(o); }
 
 	protected bool Saw(string text, int from = 0) { return Lines.Skip(from).Any(l => l.Contains(text)); }
 	protected int Count(string text, int from = 0) { return Lines.Skip(from).Count(l => l.Contains(text)); }
