@@ -232,11 +232,16 @@ public class MenuJobs : World
 		Tap("SelectWolfCollider"); // locked
 		Assert.Equal("MenuScene", StandIn.Scene);
 		Tap("Next", 2);
-		Tap("Next", 2);
+		Tap("Next", 2); // wolf 3 sent out before its walk-in ends: that walk-in is over
 		Assert.Equal(4, GlobalVariables.g_iCurrentWolfSelected);
 		Assert.False(next.enabled);
 		Assert.Equal("g_WolfName[3]", title.texture.name);
 		Assert.Equal("g_WolfUnlock[2]", Obj("BuyBase").guiTexture.texture.name);
+		Wait(1.5);
+		Near(iTweenPath.GetPath("WolfExit").Last(), Obj("Wolf3").transform.position);
+		Assert.False(Obj("Wolf3").GetComponent<MenuchanracterIdleAnimationHandler>().enabled);
+		Near(iTweenPath.GetPath("WolfEntry").Last(), Obj("Wolf4").transform.position);
+		Assert.True(Obj("Wolf4").GetComponent<MenuchanracterIdleAnimationHandler>().enabled);
 		Tap("UnlockAllWolf");
 		Assert.True(Requested("unlockallwolves"));
 		Tap("Prev", 2);

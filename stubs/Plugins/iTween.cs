@@ -73,13 +73,22 @@ public class iTween : MonoBehaviour
 	{
 		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;
-		if (!started) { started = true; Begin(); }
+		if (!started) { started = true; EndOthers(); Begin(); }
 		float t = time > 0f ? Mathf.Clamp01((elapsed - delay) / time) : 1f;
 		Apply(Ease(t));
 		if (t < 1f) return;
 		if (onComplete != null && onCompleteTarget) onCompleteTarget.SendMessage(onComplete);
 		Destroy(this);
 	}
+
+	// a tween that starts ends the running one of its kind on this object, without its oncomplete
+	void EndOthers()
+	{
+		foreach (iTween t in GetComponents<iTween>())
+			if (t != this && t.started && t.enabled && Group(t.kind) == Group(kind)) { t.enabled = false; Destroy(t); }
+	}
+
+	static Kind Group(Kind k) { return k == Kind.Path ? Kind.Move : k; }
 
 	void Begin()
 	{
