@@ -35,10 +35,10 @@ public static class Host
 			manager.CurrentIDRightPopupInfo.AddRange(new[] { "1", "4" });
 			manager.AppodealData.Add("2");
 			manager.MoreGamesPackageName = "Example+Games";
-			// In the order IntegerInApps.purchaseSucessEvent reads them (Buy1, Buy2, Buy3); [3] to [5] are unused placeholders.
+			// In the order IntegerInApps.purchaseSucessEvent reads them (Buy1, Buy2, Buy3, the level page's unlock); [4] and [5] are unused placeholders.
 			ads.AddComponent<IntegerInApps>().allSkus = new[] {
 				"com.example.wolfsimulatorextreme.noads", "com.example.wolfsimulatorextreme.unlockallwolves",
-				"com.example.wolfsimulatorextreme.unlockallwolvesandlevels", "com.example.wolfsimulatorextreme.unused3",
+				"com.example.wolfsimulatorextreme.unlockallwolvesandlevels", "com.example.wolfsimulatorextreme.unlockalllevels",
 				"com.example.wolfsimulatorextreme.unused4", "com.example.wolfsimulatorextreme.unused5" };
 		});
 		StandIn.Load("LoadingScene");

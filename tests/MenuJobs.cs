@@ -157,7 +157,8 @@ public class MenuJobs : World
 	[Fact]
 	public void Job07_TimeTrialPath_ModeThemeLevelPagesAndBack()
 	{
-		PlayerPrefs.SetInt("TotalLevelInTheme2", 3);
+		PlayerPrefs.SetInt("TotalLevelInTheme1", 3);
+		PlayerPrefs.SetInt("TotalLevelInTheme2", 2);
 		ToMenu();
 		Tap("Play", 1);
 		Assert.Equal(ePAGE.ModeSelection, Menu.mPageSelected);
@@ -174,19 +175,19 @@ public class MenuJobs : World
 		Tap("Snow", 1);
 		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
 		Assert.True(Shown("LevelPage"));
-		Assert.Equal(new[] { false, true, true }, new[] { 1, 2, 15 }.Select(i => Obj("Lock" + i).guiTexture.enabled));
+		Assert.Equal(new[] { false, false, false, true, true }, new[] { 1, 2, 3, 4, 15 }.Select(i => Obj("Lock" + i).guiTexture.enabled));
 		Assert.True(Obj("UnlockAllLevels").guiTexture.enabled);
-		Tap("2", 1);
-		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
-		Assert.Equal(1, GlobalVariables.g_iSelectedLevelForGamePlay);
 		Tap("LevelPage/Back", 1);
 		Assert.Equal(ePAGE.ModeSelection, Menu.mPageSelected);
 		Assert.True(Shown("ModePage") && !Shown("LevelPage"));
 		Tap("TimeTrail", 1);
-		Tap("Water", 1);
-		Assert.Equal(new[] { false, false, false, true }, new[] { 1, 2, 3, 4 }.Select(i => Obj("Lock" + i).guiTexture.enabled));
-		Tap("3", 3);
-		Assert.Equal(3, GlobalVariables.g_iSelectedLevelForGamePlay);
+		Tap("Water", 1); // fewer open levels than snow: their locks shown again
+		Assert.Equal(new[] { false, false, true, true }, new[] { 1, 2, 3, 4 }.Select(i => Obj("Lock" + i).guiTexture.enabled));
+		Tap("3", 1);
+		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
+		Assert.Equal(1, GlobalVariables.g_iSelectedLevelForGamePlay);
+		Tap("2", 3);
+		Assert.Equal(2, GlobalVariables.g_iSelectedLevelForGamePlay);
 		Assert.Equal(ePAGE.WolfSelection, Menu.mPageSelected);
 		Assert.True(Shown("WolfPage") && !Shown("LevelPage"));
 		Assert.False(Shown("LevelUnlockPopUp"));

@@ -187,10 +187,14 @@ public class Rules : World
 		Assert.Equal(3, Pref("UnlockCallCount_Levels"));
 		Assert.True(Shown("LevelUnlockPopUp"));
 		Assert.Equal(ePAGE.LevelUnlockPopUp, Menu.mPageSelected);
-		Tap("LevelUnlockPopUp/Buy", 1);
-		Assert.True(Requested("unlockalllevels"));
+		Tap("1", 3); // under the pop-up: nothing
+		Assert.Equal(ePAGE.LevelUnlockPopUp, Menu.mPageSelected);
+		Assert.True(Shown("LevelUnlockPopUp") && !Shown("WolfPage"));
+		Tap("LevelUnlockPopUp/Close", 1);
 		Assert.False(Shown("LevelUnlockPopUp"));
 		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
+		Tap("UnlockAllLevels");
+		Assert.True(Requested("unlockalllevels"));
 		Tap("1", 3);
 		Assert.Equal(3, Pref("UnlockCallCount_Wolfs"));
 		Assert.True(Shown("WolfUnlockPopUp"));
@@ -247,12 +251,21 @@ public class Rules : World
 	}
 
 	[Fact]
-	public void Billing_APaidWolfUnlockRefreshesTheOpenWolfPage()
+	public void Billing_APaidLevelOrWolfUnlockRefreshesTheOpenPage()
 	{
+		PlayerPrefs.SetInt("UnlockCallCount_Levels", 2);
 		ToMenu();
-		ToWolfPage(freeRoam: true);
-		Assert.True(Obj("UnlockAllWolf").guiTexture.enabled);
+		Tap("Play", 1);
+		Tap("TimeTrail", 1);
+		Tap("Water", 1);
+		Assert.True(Obj("Lock2").guiTexture.enabled);
 		GoogleIAB.paid = true;
+		Tap("LevelUnlockPopUp/Buy");
+		Assert.Equal(new[] { 15, 15, 1 }, new[] { Pref("TotalLevelInTheme1"), Pref("TotalLevelInTheme2"), Pref("TotalWolfEnabled") });
+		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
+		Assert.False(Obj("UnlockAllLevels").guiTexture.enabled || Obj("Lock2").guiTexture.enabled || Obj("Lock15").guiTexture.enabled);
+		Tap("15", 3);
+		Assert.True(Obj("UnlockAllWolf").guiTexture.enabled);
 		Tap("UnlockAllWolf");
 		Assert.Equal(4, Pref("TotalWolfEnabled"));
 		Assert.False(Obj("UnlockAllWolf").guiTexture.enabled);

@@ -112,10 +112,13 @@ public class ButtonAnims : MonoBehaviour {
 
 		if (MenuHandlerScript.Instance)
 		{
-			// Level buttons are named by their number.
+			// Level buttons are named by their number; they answer only while the level page is selected.
 			int iLevelNo;
 			if (int.TryParse(sButtonName, out iLevelNo))
-				MenuHandlerScript.Instance.OnLevelSelect(iLevelNo);
+			{
+				if (MenuHandlerScript.Instance.mPageSelected == ePAGE.LevelSelection)
+					MenuHandlerScript.Instance.OnLevelSelect(iLevelNo);
+			}
 			else
 				MenuHandlerScript.Instance.OnButtonClickCallBack(sButtonName);
 		}

@@ -45,7 +45,8 @@ public class IntegerInApps :MonoBehaviour {
 		}
 		else if(purchase.productId == allSkus[3])
 		{
-			PlayerPrefs.SetInt(GlobalVariables.g_sEnabledWolf,GlobalVariables.g_iTotalWolfCharacters);
+			PlayerPrefs.SetInt(GlobalVariables.g_sTotalLevelEnabledInTheme1,GlobalVariables.g_iTotalLevelsInTheme1);
+			PlayerPrefs.SetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2,GlobalVariables.g_iTotalLevelsInTheme2);
 			MenuHandlerScript.Instance.callBAckOnStoreSuccess();
 		}
 		else if(purchase.productId == allSkus[4])

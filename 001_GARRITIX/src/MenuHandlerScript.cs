@@ -697,11 +697,10 @@ public class MenuHandlerScript : MonoBehaviour {
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme2; 
 		}
 
-		// Hides the lock overlay of every unlocked level. g_LevelLocks must hold at least as many
-		// entries as the stored unlocked count, or this indexes past the array.
-		for (int i = 0; i < i_TotalLevels; i++) 
+		// Shows the lock overlay of each level exactly when it is locked in the chosen theme.
+		for (int i = 0; i < g_LevelLocks.Length; i++) 
 		{
-			g_LevelLocks[i].guiTexture.enabled = false;
+			g_LevelLocks[i].guiTexture.enabled = i >= i_TotalLevels;
 		}
 
 		mPageSelected = ePAGE.LevelSelection;
@@ -768,9 +767,9 @@ public class MenuHandlerScript : MonoBehaviour {
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme2; 
 		}
 		
-		for (int i = 0; i < i_TotalLevels; i++) 
+		for (int i = 0; i < g_LevelLocks.Length; i++) 
 		{
-			g_LevelLocks[i].guiTexture.enabled = false;
+			g_LevelLocks[i].guiTexture.enabled = i >= i_TotalLevels;
 		}
 		if(i_TotalLevels < i_TotalLevelCount)
 		{
