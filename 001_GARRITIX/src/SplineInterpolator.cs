@@ -19,28 +19,16 @@ public class SplineInterpolator : MonoBehaviour {
 	                        eWrapMode wrapMode, eOrientationMode orientationMode, OnEndCallback endCallback)
 	{
 		int n = positions.Length;
-		// EXPLICIT needs two control nodes besides the path itself.
-		if (endPointsMode == eEndPointsMode.EXPLICIT && n < 4)
-			endPointsMode = eEndPointsMode.AUTO;
-
-		if (endPointsMode == eEndPointsMode.EXPLICIT)
+		// AUTO repeats the end nodes as control points; AUTOCLOSED wraps around to the start.
+		bool closed = endPointsMode == eEndPointsMode.AUTOCLOSED;
+		int count = closed ? n + 3 : n + 2;
+		mv_Points = new Vector3[count];
+		mq_Rotations = new Quaternion[count];
+		for (int i = 0; i < count; i++)
 		{
-			mv_Points = positions;
-			mq_Rotations = rotations;
-		}
-		else
-		{
-			// AUTO repeats the end nodes as control points; AUTOCLOSED wraps around to the start.
-			bool closed = endPointsMode == eEndPointsMode.AUTOCLOSED;
-			int count = closed ? n + 3 : n + 2;
-			mv_Points = new Vector3[count];
-			mq_Rotations = new Quaternion[count];
-			for (int i = 0; i < count; i++)
-			{
-				int node = closed ? (i - 1 + n) % n : Mathf.Clamp(i - 1, 0, n - 1);
-				mv_Points[i] = positions[node];
-				mq_Rotations[i] = rotations[node];
-			}
+			int node = closed ? (i - 1 + n) % n : Mathf.Clamp(i - 1, 0, n - 1);
+			mv_Points[i] = positions[node];
+			mq_Rotations[i] = rotations[node];
 		}
 		mf_Duration = Mathf.Max(duration, 0.01f);
 		mWrapMode = wrapMode;
