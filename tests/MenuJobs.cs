@@ -170,9 +170,7 @@ public class MenuJobs : World
 		Tap("ThemePage/Back", 3);
 		Assert.Equal(ePAGE.Menu, Menu.mPageSelected);
 		Assert.True(Shown("MenuPage") && !Shown("ThemePage"));
-		Tap("Play", 1);
-		Tap("TimeTrail", 1);
-		Tap("Snow", 1);
+		ToLevelPage("Snow");
 		Assert.Equal(ePAGE.LevelSelection, Menu.mPageSelected);
 		Assert.True(Shown("LevelPage"));
 		Assert.Equal(new[] { false, false, false, true, true }, new[] { 1, 2, 3, 4, 15 }.Select(i => Obj("Lock" + i).guiTexture.enabled));

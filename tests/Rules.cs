@@ -176,9 +176,7 @@ public class Rules : World
 		PlayerPrefs.SetInt("UnlockCallCount_Levels", 1);
 		PlayerPrefs.SetInt("UnlockCallCount_Wolfs", 2);
 		ToMenu();
-		Tap("Play", 1);
-		Tap("TimeTrail", 1);
-		Tap("Snow", 1);
+		ToLevelPage("Snow");
 		Assert.Equal(2, Pref("UnlockCallCount_Levels"));
 		Assert.False(Shown("LevelUnlockPopUp"));
 		Tap("LevelPage/Back", 1);
@@ -255,9 +253,7 @@ public class Rules : World
 	{
 		PlayerPrefs.SetInt("UnlockCallCount_Levels", 2);
 		ToMenu();
-		Tap("Play", 1);
-		Tap("TimeTrail", 1);
-		Tap("Water", 1);
+		ToLevelPage("Water");
 		Assert.True(Obj("Lock2").guiTexture.enabled);
 		GoogleIAB.paid = true;
 		Tap("LevelUnlockPopUp/Buy");

@@ -33,12 +33,17 @@ public abstract class World
 	/// <summary>Past the first menu load's intro (touch comes on at 15.3 s).</summary>
 	protected static void ToMenu() { Wait(16 - Time.time); }
 
-	protected static void ToWolfPage(bool freeRoam = false, string theme = "Snow", int level = 1)
+	protected static void ToLevelPage(string theme)
 	{
 		Tap("Play", 1);
-		if (freeRoam) { Tap("FreeRoam", 3); return; }
 		Tap("TimeTrail", 1);
 		Tap(theme, 1);
+	}
+
+	protected static void ToWolfPage(bool freeRoam = false, string theme = "Snow", int level = 1)
+	{
+		if (freeRoam) { Tap("Play", 1); Tap("FreeRoam", 3); return; }
+		ToLevelPage(theme);
 		Tap(level.ToString(), 3);
 	}
 
