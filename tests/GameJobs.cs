@@ -175,11 +175,14 @@ public class GameJobs : World
 		StartGame();
 		EnemyAI hen = Enemies()[0];
 		Kill(hen);
-		hen.transform.position = Wolf.transform.position;
-		Frame();
-		Assert.True(Shown("EatUI") && Obj("Eat").guiTexture.enabled);
 		Wait(11);
 		Assert.Equal(eGAME_STATE.Play, Game.mGameState);
+		for (int i = 0; i < 2; i++) { Do("press DrinkWater"); Wait(1.1); }
+		hen.transform.position = Wolf.transform.position;
+		Do("press DrinkWater"); // thirst full as the carcass comes in reach: hunger decides
+		Assert.Equal(Wolf.mf_ThirstyMax, Wolf.mf_ThirstyAvaliable);
+		Assert.True(Shown("EatUI") && Obj("Eat").guiTexture.enabled);
+		Wait(1.1);
 		Do("press EnableRun");
 		Do("hold Eat 0.3");
 		Assert.True(Bar("EatProgressBar") > 50);
@@ -191,7 +194,11 @@ public class GameJobs : World
 		Near(energy + Wolf.mf_EnergyMax / 16, Wolf.mf_EnergyAvaliable, 0.1);
 		Wait(1.1);
 		Assert.Equal(2, carcass.mi_EatCount);
-		for (int i = 0; i < 2; i++) { Do("hold Eat 1.2"); Wait(1.1); }
+		Do("press Howl", "hold Eat 1.2"); // a bite while the howl's timer runs
+		Wait(1.1);
+		Assert.False(F<bool>(Wolf, "mb_IsHowling"));
+		Do("hold Eat 1.2");
+		Wait(1.1);
 		Assert.False(hen);
 		Assert.False(Shown("EatUI") || Obj("Eat").guiTexture.enabled);
 		Assert.Equal(0, StandIn.Errors);

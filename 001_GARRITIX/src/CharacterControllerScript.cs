@@ -685,9 +685,6 @@ public class CharacterControllerScript : Animals {
 			GameObject mg_tempParticle =Instantiate(mg_ParticleEat) as GameObject;
 			mg_tempParticle.transform.position= transform.position+transform.forward;
 			ChangeAnimation(eCHARACTERSTATE.Eating);
-			// This stops every coroutine on this component, including pending attack, hit, howl,
-			// drink and rest timers.
-			StopAllCoroutines();
 			StartCoroutine(disableEating(1.0f));
 		}
 	}
@@ -950,7 +947,7 @@ public class CharacterControllerScript : Animals {
 			return;
 		}
 
-		if(_col.gameObject.tag=="Food" && mf_ThirstyAvaliable < mf_ThirstyMax){
+		if(_col.gameObject.tag=="Food" && mf_HungryAvaliable < mf_HungryMax){
 			mg_EattableObject = _col.gameObject;
 			mg_EatUIHandler.SetActive(true);
 			mg_EatingButton.guiTexture.enabled=true;
