@@ -310,6 +310,7 @@ public class GameJobs : World
 		Wait(0.4);
 		Assert.Equal(eGAME_STATE.Play, Game.mGameState);
 		Assert.True(Shown("GamePlayUI") && !Shown("PauseMenu") && !Shown("Missions"));
+		Assert.Equal("24", Text("PlayScore")); // the points from before the pause
 		Tap("Pause");
 		Tap("PauseMenu/Retry", 2.6);
 		Assert.Equal("Snow_Theme", StandIn.Scene);

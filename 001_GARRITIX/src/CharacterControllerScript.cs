@@ -821,8 +821,8 @@ public class CharacterControllerScript : Animals {
 			// Drinking adds a quarter of max thirst, which is 12.5 at a max of 50.
 			if(mf_ThirstyAvaliable < mf_ThirstyMax){
 				ChangeThirstProperty(mf_ThirstyMax/4.0f);
-				StartCoroutine(disableWaterDrinking(1f));
 			}
+			StartCoroutine(disableWaterDrinking(1f));
 		}
 	}
 	

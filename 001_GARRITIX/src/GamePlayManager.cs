@@ -381,14 +381,18 @@ public class GamePlayManager : MonoBehaviour
         mg_InsUI.SetActive(false);
     }
     /// <summary>
-    /// Every call sets the state to Play, zeroes i_Score and reloads the total from PlayerPrefs.
+    /// Every call sets the state to Play and reloads the total from PlayerPrefs. i_Score is zeroed
+    /// except when play resumes from Pause.
     /// </summary>
     public void EnableGamePlayUI()
     {
+        if (mGameState != eGAME_STATE.Pause)
+        {
+            i_Score = 0;
+        }
         mGameState = eGAME_STATE.Play;
         mg_GamePlayUI.SetActive(true);
         mg_Map.SetActive(true);
-        i_Score = 0;
         i_TotalScore = PlayerPrefs.GetInt(GlobalVariables.g_sTotalPointsScored);
         mg_PlayScore.guiText.text = "" + i_Score;
         // The level-up HUD exists only in free roam mode and is hidden in every other mode.
