@@ -34,9 +34,8 @@ public class GameJobs : World
 		Tap("OkButton");
 		Assert.Equal(eGAME_STATE.Play, Game.mGameState);
 		Assert.True(Shown("GamePlayUI") && !Shown("Missions"));
-		foreach (string bar in new[] { "HealthBar", "HungryBar", "ThirstyBar" }) Near(50, Bar(bar), 0.1);
+		foreach (string bar in new[] { "HealthBar", "HungryBar", "ThirstyBar", "EnergyBar" }) Near(50, Bar(bar), 0.1);
 		Near(100, Obj("HealthBar").guiTexture.pixelInset.width, 0.2); // half of its full 200 px
-		Assert.InRange(Bar("EnergyBar"), 40f, 50f);
 		Assert.True(Saw("Gplus: button hidden", mark));
 		Assert.Equal(0, StandIn.Errors);
 	}
@@ -59,7 +58,9 @@ public class GameJobs : World
 		Assert.True(run > 2 && Vector3.Cross(t.position - from, forward).magnitude < 0.05f, "runs along the camera's forward");
 		Assert.True(c.mf_EnergyAvaliable < energy - 1);
 		Assert.True(c.mf_HungryAvaliable < hunger);
+		energy = c.mf_EnergyAvaliable;
 		Wait(3);
+		Assert.True(c.mf_EnergyAvaliable > energy, "standing in run mode regains energy");
 		Do("press EnableRun");
 		Assert.False(c.mb_IsRuningEnable);
 		from = t.position;
@@ -111,6 +112,21 @@ public class GameJobs : World
 	}
 
 	[Fact]
+	public void Job11_InWater_RunStaysOffAndGravityIsKept()
+	{
+		StartGame(theme: "Water");
+		float gravity = Wolf.mf_Gravity;
+		Do("axis Vertical 1");
+		Wait(3.5);
+		Do("axis Vertical 0");
+		Assert.True(Wolf.b_IsSwimming && !Wolf.mb_IsRuningEnable);
+		Near(gravity / 2, Wolf.mf_Gravity); // running went off on the way in
+		Do("press EnableRun", "press EnableRun");
+		Assert.False(Wolf.mb_IsRuningEnable);
+		Near(gravity / 2, Wolf.mf_Gravity);
+	}
+
+	[Fact]
 	public void Job12_Fighting_ChaseIdleEnemyBiteAndClawsToFood()
 	{
 		PlayerPrefs.SetInt("TotalLevelInTheme1", 7);
@@ -146,6 +162,7 @@ public class GameJobs : World
 		Assert.True(claws.enabled);
 		Wait(0.15);
 		Assert.False(claws.enabled);
+		Assert.True(Wolf.m_Animation.IsPlaying("IdleAnimation"));
 		for (int i = 0; i < 2; i++)
 		{
 			sheep.transform.position = w.position + w.forward * 1.6f;

@@ -410,11 +410,11 @@ public class CharacterControllerScript : Animals {
 		}
 		mb_IsRuningEnable = !mb_IsRuningEnable;
 
-		// In water the flag flips straight back off, and the gravity change below follows that
-		// final value.
+		// In water the flag flips straight back off, and nothing else changes.
 		if(mb_IsRuningEnable && b_IsSwimming)
 		{
 			mb_IsRuningEnable=false;
+			return;
 		}
 		SetColorForTesting();
 		if(mb_IsRuningEnable){
@@ -482,7 +482,7 @@ public class CharacterControllerScript : Animals {
 			float curSmooth = mf_SpeedSmoothing * Time.deltaTime;
 			
 			float targetSpeed=Mathf.Min (targetDirection.magnitude , 1.0f);
-			if(mb_IsRuningEnable && !mb_MovingBack){
+			if(mb_IsRuningEnable && !mb_MovingBack && Mathf.Abs(v)>0.05f){
 				// Grounded running costs another 0.05 energy per frame on top of the drain in
 				// Update.
 				ChangeEnergyProperty(-0.05f);
@@ -669,9 +669,7 @@ public class CharacterControllerScript : Animals {
 		mb_IsAttacking =false;
 		mc_StandAttack.enabled=false;
 		mc_JumpAttack.enabled=false;
-		// This sets the state without playing a clip, so a following ChangeAnimation(Idle) returns
-		// early.
-		mCharacterState = eCHARACTERSTATE.Idle;
+		ChangeAnimation(eCHARACTERSTATE.Idle);
 	}
 	
 	void Eating()
