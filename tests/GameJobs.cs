@@ -184,6 +184,8 @@ public class GameJobs : World
 		hen.transform.position = Wolf.transform.position + new Vector3(2, 0, 6);
 		Wait(1);
 		Assert.True(Vector3.Distance(hen.transform.position, Wolf.transform.position) > 7.3f);
+		hen.transform.position = Wolf.transform.position + new Vector3(0, 0, 2);
+		for (int i = 0; i < 2; i++) { Frame(); Near(0.75, hen._followSpeed); } // capped within 3 units
 	}
 
 	[Fact]

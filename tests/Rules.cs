@@ -140,7 +140,30 @@ public class Rules : World
 			Wait(0.6);
 		}
 		Assert.Equal("Food", hen.tag);
+		Assert.Equal(eCHARACTERSTATE.Death, hen.mEnemyState); // also when the kill lands during the hit clip
 		Assert.Equal(1, Level.mi_TotalEnemyCount);
+	}
+
+	// Walls stand ahead of the hen and on one side, the wolf on the other side.
+	[Theory]
+	[InlineData(-1)]
+	[InlineData(1)]
+	public void EnemySteering_TurnsAwayFromTheSideWall(int wallSide)
+	{
+		StartGame();
+		EnemyAI hen = Enemies()[0];
+		Vector3 at = Wolf.transform.position + new Vector3(5 * wallSide, 0, 0);
+		hen.transform.position = at;
+		hen.transform.rotation = Quaternion.identity;
+		foreach (var (offset, size) in new[] { (new Vector3(0, 0, 0.65f), new Vector3(4, 2, 0.2f)), (new Vector3(1.2f * wallSide, 0, 0), new Vector3(0.2f, 2, 4)) })
+		{
+			GameObject wall = new GameObject("Wall");
+			wall.tag = "Wall";
+			wall.transform.position = at + offset;
+			wall.AddComponent<BoxCollider>().size = size;
+		}
+		Frame();
+		Assert.Equal(-wallSide, System.Math.Sign(Turn(0, hen.transform.eulerAngles.y)));
 	}
 
 	[Fact]

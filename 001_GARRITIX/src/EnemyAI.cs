@@ -62,6 +62,7 @@ public class EnemyAI : Animals
 	void Start ()
 	{
 		mf_OriginalFollowSpeed = _followSpeed;
+		_spawnPosition = transform.position;
 		/**Set health to MAXIMUM*/
 		mf_HealthAvaliable = mf_HealthMax;
 		if (mg_HealthBar) {
@@ -97,7 +98,7 @@ public class EnemyAI : Animals
 		} else if (mEnemyType == eENEMY_TYPE.Fox) {
 			EnemyRayLength = 0.6f;
 		}
-		Debug.DrawRay (position, transform.forward, Color.red, EnemyRayLength);
+		Debug.DrawRay (position, transform.forward * EnemyRayLength, Color.red);
 		
 				
 		if (!_defeatMe) {
@@ -220,8 +221,8 @@ public class EnemyAI : Animals
 			}
 			// Within 3 units speed is capped at 0.75; otherwise it returns to the inspector value,
 			// which also undoes any speed-up from hits.
-			if(_distFromPlayer< 3 && _followSpeed > .75f)
-				_followSpeed = .75f;
+			if(_distFromPlayer< 3)
+				_followSpeed = Mathf.Min (_followSpeed, .75f);
 			else if(_followSpeed != mf_OriginalFollowSpeed)
 				_followSpeed = mf_OriginalFollowSpeed;
 						
@@ -238,9 +239,9 @@ public class EnemyAI : Animals
 
     void AnimationControl (eCHARACTERSTATE changeState)
 	{
-		// Ignores repeat requests, changes during a hit animation, and any change after death, so
-		// the death clip is never replaced.
-		if (mEnemyState == changeState || b_IsHitAnimation || mEnemyState == eCHARACTERSTATE.Death) {
+		// Ignores repeat requests, changes other than death during a hit animation, and any change
+		// after death, so the death clip is never replaced.
+		if (mEnemyState == changeState || (b_IsHitAnimation && changeState != eCHARACTERSTATE.Death) || mEnemyState == eCHARACTERSTATE.Death) {
 			return;
 		}
 		mEnemyState = changeState;
@@ -308,8 +309,8 @@ public class EnemyAI : Animals
 	{
 		
 		if (_frontObs && _rightObs) {
-			// The player's local x tells which side the player is on; when x is exactly 0 the
-			// enemy does not turn.
+			// The enemy turns away from the side wall; when the player's local x is exactly 0 it
+			// does not turn.
 			_playerSide = transform.InverseTransformPoint (_player.transform.position);
 			if (_playerSide.x > 0) {
 				// player is to my right
@@ -317,15 +318,15 @@ public class EnemyAI : Animals
 				LeftMove ();
 			} else if (_playerSide.x < 0) {
 				// player is to my left
-				print ("MoveRight");
-				RightMove ();
+				print ("MoveLeft");
+				LeftMove ();
 			}
 		} else if (_frontObs && _leftObs) {
 			_playerSide = transform.InverseTransformPoint (_player.transform.position);
 			if (_playerSide.x > 0) {
 				// player is to my right
-				print ("MoveLeft");
-				LeftMove ();
+				print ("MoveRight");
+				RightMove ();
 			} else if (_playerSide.x < 0) {
 				// player is to my left
 				print ("MoveRight");

@@ -89,7 +89,7 @@ namespace UnityEngine
 		public static void Log(object message) { StandIn.Out(string.Format("[{0:F2}] {1}", Time.time, message)); }
 		public static void LogWarning(object message) { Log("WARNING: " + message); }
 		public static void LogError(object message) { StandIn.Error(message == null ? "null" : message.ToString()); }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
 	}
 
 	public static class Physics
