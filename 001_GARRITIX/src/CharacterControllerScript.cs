@@ -576,7 +576,7 @@ public class CharacterControllerScript : Animals {
 			b_IsTakingRest= true;
 			f_idleTimer=0;
 			ChangeAnimation(eCHARACTERSTATE.GoToRest);
-			StartCoroutine(TakeRest(0.5f));
+			StartCoroutine("TakeRest", 0.5f);
 		}
 	}
 
@@ -772,7 +772,7 @@ public class CharacterControllerScript : Animals {
 	
 	void Pissing()
 	{
-		if(mb_IsPissing)
+		if(!mb_IsPissing)
 		{
 			ChangeAnimation(eCHARACTERSTATE.Pissing);
 			mb_IsPissing=true;

@@ -423,12 +423,12 @@ public class GamePlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored while paused or after level complete, so a level ends only once. The ad follows at
-    /// 1.6 s and the collider removal at 2.0 s of scaled time.
+    /// Ignored while paused, after level complete (rate pop-up included) or after game over, so a
+    /// level ends only once. The ad follows at 1.6 s and the collider removal at 2.0 s of scaled time.
     /// </summary>
     public void EnableGameOverUI()
     {
-        if (mGameState == eGAME_STATE.Pause || mGameState == eGAME_STATE.LevelComplete)
+        if (mGameState == eGAME_STATE.Pause || mGameState == eGAME_STATE.LevelComplete || mGameState == eGAME_STATE.RatePopUp || mGameState == eGAME_STATE.GameOver)
         {
             return;
         }
@@ -540,7 +540,7 @@ public class GamePlayManager : MonoBehaviour
     void DisplayScore()
     {
         mg_LevelComScore.transform.position = new Vector3(0.56f, 0.5f, mg_LevelComScore.transform.position.z);
-        mg_TotalScore.transform.position = new Vector3(0.56f, 0.415f, mg_LevelComScore.transform.position.z);
+        mg_TotalScore.transform.position = new Vector3(0.56f, 0.415f, mg_TotalScore.transform.position.z);
     }
     public void DisableLevelCompleteUI()
     {

@@ -250,8 +250,9 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { StandIn.AddInvoke(this, methodName, time); }
 		public bool IsInvoking(string methodName) { return StandIn.IsInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return StandIn.StartCoroutine(this, routine); }
-		/// <summary>Stops only coroutines started by that name; the game starts none by name, so it stops none.</summary>
-		public void StopCoroutine(string methodName) { }
+		public Coroutine StartCoroutine(string methodName, object value) { return StandIn.StartCoroutine(this, methodName, value); }
+		/// <summary>Stops only coroutines started by that name.</summary>
+		public void StopCoroutine(string methodName) { StandIn.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { StandIn.StopCoroutines(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}

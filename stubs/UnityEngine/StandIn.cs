@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-			public float until; public int frame; public bool done;
+			public float until; public int frame; public bool done; public string name;
 		}
 
 		// ---------------- host API ----------------
@@ -360,19 +360,24 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs to the first yield now. The game starts none by name, so StopCoroutine(name) stops none, as in Unity.</summary>
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
+		/// <summary>Runs to the first yield now. Only a coroutine started by name can be stopped by name, as in Unity.</summary>
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string name = null)
 		{
-			Routine r = new Routine { owner = b };
+			Routine r = new Routine { owner = b, name = name };
 			r.stack.Push(routine);
 			routines.Add(r);
 			Step(r);
 			return new Coroutine();
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b)
+		internal static Coroutine StartCoroutine(MonoBehaviour b, string name, object value)
 		{
-			foreach (Routine r in routines.Where(r => r.owner == (object)b)) r.done = true;
+			return StartCoroutine(b, (IEnumerator)Method(b.GetType(), name).Invoke(b, new[] { value }), name);
+		}
+
+		internal static void StopCoroutines(MonoBehaviour b, string name = null)
+		{
+			foreach (Routine r in routines.Where(r => r.owner == (object)b && (name == null || r.name == name))) r.done = true;
 			routines.RemoveAll(r => r.done);
 		}
 
