@@ -192,6 +192,9 @@ public class GameJobs : World
 	public void Job13_Eating_HoldOver1sBitesThirdBiteRemovesTheCarcass()
 	{
 		StartGame();
+		float before = Wolf.mf_HungryAvaliable;
+		Do("hold Eat 1.2"); // the hidden button, nothing in reach
+		Assert.True(Wolf.mf_HungryAvaliable < before);
 		EnemyAI hen = Enemies()[0];
 		Kill(hen);
 		Wait(11);

@@ -708,8 +708,8 @@ public class CharacterControllerScript : Animals {
 		{
 			if(touches[0].phase ==TouchPhase.Began)
 			{
-					// Only the first touch is checked against the eat button.
-					if(mg_EatingButton.guiTexture.GetScreenRect().Contains(touches[0].position))
+					// Only the first touch is checked against the eat button, and only while it is shown.
+					if(mg_EatingButton.guiTexture.enabled && mg_EatingButton.guiTexture.GetScreenRect().Contains(touches[0].position))
 					{
 						Debug.Log("Start Eat Touch -- ");
 						f_EatTouchTimer = 0f;
