@@ -689,12 +689,13 @@ public class CharacterControllerScript : Animals {
 	
 	IEnumerator disableEating(float delayTime)
 	{
+		// The bitten carcass is kept, as leaving its trigger during the delay clears mg_EattableObject.
+		GameObject eatenObject = mg_EattableObject;
 		yield return new WaitForSeconds(delayTime);
 			mb_IsEating =false;
-			// mg_EattableObject must still be set when the delay ends.
-			mg_EattableObject.GetComponent<EnemyRespawnController>().EatAnimal();
+			eatenObject.GetComponent<EnemyRespawnController>().EatAnimal();
 			ChangeAnimation(eCHARACTERSTATE.Idle);
-			if(mg_EattableObject.GetComponent<EnemyRespawnController>().mi_EatCount <=0)
+			if(eatenObject.GetComponent<EnemyRespawnController>().mi_EatCount <=0)
 			{
 				mg_EattableObject = null;
 				mg_EatUIHandler.SetActive(false);
@@ -979,6 +980,8 @@ public class CharacterControllerScript : Animals {
 			mg_EattableObject = null;
 			mg_EatUIHandler.SetActive(false);
 			mg_EatingButton.guiTexture.enabled=false;
+			// Leaving the food also ends an eat touch that is being held.
+			b_IsEnableEating=false;
 		}
 	}
 	
