@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public delegate void    OnEndCallback();
+
 /// <summary>
 /// Moves its transform through the spline's nodes over the duration (Catmull-Rom between nodes).
 /// </summary>
