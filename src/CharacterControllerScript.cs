@@ -48,7 +48,7 @@ public class CharacterControllerScript : Animals {
 
 	public bool mb_IsRuningEnable=true;//true if player is running
 
-	private float mf_SoundTargeTimer=5f; 
+	private float mf_SoundTargetTimer=5f; 
 	#endregion
 
 	#region Gameplay Properties
@@ -79,7 +79,7 @@ public class CharacterControllerScript : Animals {
 	private float f_idleTargetTimer=30;
 	private bool b_IsTakingRest= false;
 	private bool isSleeping=false;
-	private bool b_IsStandUpInititated =false;
+	private bool b_IsStandUpInitiated =false;
 
 	[Space(30)]
 	public float mf_VerticalJumpSpeed= 0;
@@ -101,8 +101,8 @@ public class CharacterControllerScript : Animals {
 	private Rect mr_EatProgressBar;
 	private Rect  mr_EatProgressBarDefaultRect;
 
-	private float minVal=0.0f;
-	private float maxVal=60.0f;
+	private float mf_EatProgress=0.0f;
+	private float mf_EatProgressMax=60.0f;
 
 	private bool b_canPiss=false;
 	private bool mb_IsPissing= false;
@@ -120,7 +120,7 @@ public class CharacterControllerScript : Animals {
 
 	private GameObject mAttackingEnemy;
 	private float _PreviousTimeHit=0;
-	private float _NExtAttackTime=0;
+	private float _NextAttackTime=0;
 	#endregion
 
 
@@ -277,7 +277,7 @@ public class CharacterControllerScript : Animals {
 		// timer resets only when the sound actually plays.
 		if(Mathf.Abs(v) > 0.1){
 				mf_SoundTimer+=Time.deltaTime;
-				if(mf_SoundTimer > mf_SoundTargeTimer){
+				if(mf_SoundTimer > mf_SoundTargetTimer){
 						playPlayerRunningSound();
 				}
 		}
@@ -288,7 +288,7 @@ public class CharacterControllerScript : Animals {
 		ApplyJump();
 		// While howling, eating, drinking or getting hit, the wolf neither moves nor changes its
 		// movement animation.
-		if(CheckForEnablingIdleAniamtion()){
+		if(CheckForEnablingIdleAnimation()){
 			if(!b_IsTakingRest)
 			{
 				// Ground speed along the facing, plus vertical jump or fall speed, plus
@@ -380,7 +380,7 @@ public class CharacterControllerScript : Animals {
 		CheckForTouchAndHoldEatButton();
 	}
 
-	bool CheckForEnablingIdleAniamtion()
+	bool CheckForEnablingIdleAnimation()
 	{
 		bool toret= true;
 		if((mb_IsHowling || mb_IsEating || mb_IsDrinking || b_IsGettingHit ))
@@ -392,7 +392,7 @@ public class CharacterControllerScript : Animals {
 	}
 	#endregion
 
-	void SetColorForTesting()
+	void ChangeRunWalkImage()
 	{
 		if(mb_IsRuningEnable){
 			GameObject.Find("EnableRun").guiTexture.texture=RunWalkImg[1];
@@ -416,7 +416,7 @@ public class CharacterControllerScript : Animals {
 			mb_IsRuningEnable=false;
 			return;
 		}
-		SetColorForTesting();
+		ChangeRunWalkImage();
 		if(mb_IsRuningEnable){
 			// Gravity doubles when running turns on and halves when it turns off. Every toggle
 			// must pass through here to keep the two balanced.
@@ -562,7 +562,7 @@ public class CharacterControllerScript : Animals {
 			return;//if character is swimming or in water zone , he wont rest
 		}
 		f_idleTimer +=Time.deltaTime;
-		b_IsStandUpInititated=false;
+		b_IsStandUpInitiated=false;
 		if(f_idleTimer >= f_idleTargetTimer)
 		{
 			isSleeping=false;
@@ -582,11 +582,11 @@ public class CharacterControllerScript : Animals {
 
 	void GetUp()
 	{
-		if(b_IsStandUpInititated)
+		if(b_IsStandUpInitiated)
 		{
 			return;
 		}
-		b_IsStandUpInititated=true;
+		b_IsStandUpInitiated=true;
 		StopCoroutine("TakeRest");
 		ChangeAnimation(eCHARACTERSTATE.StandUp);
 		// The rest flags clear 0.5 s later, giving the stand-up clip time to play.
@@ -598,7 +598,7 @@ public class CharacterControllerScript : Animals {
 
 		f_idleTimer=0;
 		b_IsTakingRest= false;
-		b_IsStandUpInititated=false;
+		b_IsStandUpInitiated=false;
 	}
 
 	IEnumerator TakeRest(float waitTime)
@@ -735,7 +735,7 @@ public class CharacterControllerScript : Animals {
 					if(mg_EatingButton.guiTexture.GetScreenRect().Contains(touches[0].position) && b_IsEnableEating)
 					{
 						f_EatTouchTimer+=Time.deltaTime;
-						EattingProgressBar();
+						EatingProgressBar();
 						// The button must be held for more than 1 second before a bite happens.
 						if(!mb_IsEating && f_EatTouchTimer>f_EatTouchTargetTimer){
 							f_EatTouchTimer =0;
@@ -757,17 +757,17 @@ public class CharacterControllerScript : Animals {
 	}
 
 	void resetProgressBarToZero(){
-		minVal=0.0f;
+		mf_EatProgress=0.0f;
 		if(mg_EatProgressBar){
-			mg_EatProgressBar.GetComponent<GUIProgressBar>().mf_Percentage=Mathf.Min(minVal/maxVal *100.0f , 100);
+			mg_EatProgressBar.GetComponent<GUIProgressBar>().mf_Percentage=Mathf.Min(mf_EatProgress/mf_EatProgressMax *100.0f , 100);
 		}
 	}
-	void EattingProgressBar(){
+	void EatingProgressBar(){
 		// The bar grows by 5 of 60 per held frame and reaches 100% after 12 frames. The display is
 		// clamped at 100.
-		minVal+=5.0f;
-		Debug.Log("eat Percnetage -- "+(Mathf.Min(minVal/maxVal *100.0f , 100)));
-		mg_EatProgressBar.GetComponent<GUIProgressBar>().mf_Percentage=(Mathf.Min(minVal/maxVal *100.0f , 100));
+		mf_EatProgress+=5.0f;
+		Debug.Log("eat Percnetage -- "+(Mathf.Min(mf_EatProgress/mf_EatProgressMax *100.0f , 100)));
+		mg_EatProgressBar.GetComponent<GUIProgressBar>().mf_Percentage=(Mathf.Min(mf_EatProgress/mf_EatProgressMax *100.0f , 100));
 		
 	}
 	
@@ -797,12 +797,12 @@ public class CharacterControllerScript : Animals {
 			SoundManager.mInstance.PlayPlayerEffects(eSounds.Wolf_Howling);
 			Debug.Log("Enable Howling Animation--");
 			ChangeAnimation(eCHARACTERSTATE.Howling);
-			StartCoroutine(disbaleHowling(1.9f));
+			StartCoroutine(disableHowling(1.9f));
 		}
 		
 	}
 	
-	IEnumerator disbaleHowling(float sec)
+	IEnumerator disableHowling(float sec)
 	{
 		yield return new WaitForSeconds(sec);
 		ChangeAnimation(eCHARACTERSTATE.Idle);
@@ -992,11 +992,11 @@ public class CharacterControllerScript : Animals {
 
 	public void OnEnemyHitting(GameObject attackingEnemy){
 		// Hits land at most once every 2 seconds.
-		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.Play || Time.time < _NExtAttackTime)
+		if(GamePlayManager.Instance.mGameState!=eGAME_STATE.Play || Time.time < _NextAttackTime)
 		{
 			return;
 		}
-		_NExtAttackTime=Time.time+2f;
+		_NextAttackTime=Time.time+2f;
 		mAttackingEnemy=attackingEnemy;
 		float HitPower=0;
 		switch(mAttackingEnemy.GetComponent<EnemyAI>().mEnemyType)
