@@ -74,7 +74,7 @@ public class MenuHandlerScript : MonoBehaviour {
 	[SerializeField]
 	GUITexture _WolfUnlockBtn;
 
-	bool menuWolfSelction;
+	bool menuWolfSelection;
 
 
 	// Unity Functions  
@@ -110,10 +110,10 @@ public class MenuHandlerScript : MonoBehaviour {
 
 		// Written on every Awake rather than only when the key is missing, so the stored theme
 		// count is always 2 while this menu runs.
-		PlayerPrefs.SetInt(GlobalVariables.g_sEnabledTheme,2);
+		PlayerPrefs.SetInt(GlobalVariables.g_sEnabledTheme,GlobalVariables.g_iTotalThemes);
 
 		// The carousel always starts on wolf 1 when the menu loads; the Next and Prev switches and
-		// EnableFoRSelectedWolf only handle 1 to 4.
+		// EnableForSelectedWolf only handle 1 to 4.
 		GlobalVariables.g_iCurrentWolfSelected = 1;
 
 		g_CameraObj = Camera.main.gameObject;
@@ -121,7 +121,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		GlobalVariables.g_bMenuTouch = false ;
 
 		// On a return to the menu the spline-driven intro must not run, otherwise the wolf and
-		// camera would move away from the pose OnEntryAniamtionCancelled sets.
+		// camera would move away from the pose OnEntryAnimationCancelled sets.
 		if(mi_IsFromQuit != 1)
 		{
 			mg_MenuWolf.GetComponent<SplineController>().enabled = false;
@@ -172,7 +172,7 @@ public class MenuHandlerScript : MonoBehaviour {
 			GlobalVariables.g_bMenuTouch = true ;
 			// Puts the wolf and camera straight into the end pose of the intro, then enables idle
 			// and touch as if the jump had finished.
-			OnEntryAniamtionCancelled();
+			OnEntryAnimationCancelled();
 		}
 
 	}
@@ -200,7 +200,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		}
 	}
 
-	void DisableMenupage()
+	void DisableMenuPage()
 	{
 
 			g_NoAdsMenuBtn.GetComponent<BtnEffect>().enabled = false;
@@ -246,7 +246,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		ma_MenuWolfAnimation[c_JumpAniamtion.name].speed = 0.23f;
 	}
 
-	void OnEntryAniamtionCancelled()
+	void OnEntryAnimationCancelled()
 	{
 		MenuPageCameraScript.Instance.mb_StartCameraAnimation = true;
 		MenuPageCameraScript.Instance.InitialCameraCallBack();
@@ -308,47 +308,47 @@ public class MenuHandlerScript : MonoBehaviour {
 
 	void MenuPageTouch(Vector3 touchPos)//Sub Menu of Menu page like settings page
 	{
-		RaycastHit ray_Pos_1;
-		Ray ray_1 = Camera.main.ScreenPointToRay(touchPos);
-		if(Physics.Raycast(ray_1, out ray_Pos_1, 1000))
+		RaycastHit hit;
+		Ray ray = Camera.main.ScreenPointToRay(touchPos);
+		if(Physics.Raycast(ray, out hit, 1000))
 		{
-			if(ray_Pos_1.collider.gameObject.name == "SettingsButton")   // Setting Button
+			if(hit.collider.gameObject.name == "SettingsButton")   // Setting Button
 			{
 				mg_MenuWolf.GetComponent<MenuchanracterIdleAnimationHandler>().enabled = false;
 				SoundManager.mInstance.PlayEffectsButton();
 				Debug.Log("Settings Click");
-				DisableMenupage();
+				DisableMenuPage();
 				// Touch stays off while the sub-page is open; its buttons come through
 				// OnButtonClickCallBack instead.
 				GlobalVariables.g_bMenuTouch = false ;
 				OnSettingsClick();
 			}
-			else if(ray_Pos_1.collider.gameObject.name == "StoreButton") // Store Button
+			else if(hit.collider.gameObject.name == "StoreButton") // Store Button
 			{
 				mg_MenuWolf.GetComponent<MenuchanracterIdleAnimationHandler>().enabled = false;
 				SoundManager.mInstance.PlayEffectsButton();
 
 				Debug.Log("Store Click");
-				DisableMenupage();
+				DisableMenuPage();
 				GlobalVariables.g_bMenuTouch = false ;
 				OnStoreClick();
 			}
-			else if(ray_Pos_1.collider.gameObject.name == "MoreGamesButton") // More Games Button
+			else if(hit.collider.gameObject.name == "MoreGamesButton") // More Games Button
 			{
 				SoundManager.mInstance.PlayEffectsButton();
 
 				MoreGames();
 			}
-			else if(ray_Pos_1.collider.gameObject.name == "Play" )			// Play Button
+			else if(hit.collider.gameObject.name == "Play" )			// Play Button
 			{
 				mg_MenuWolf.GetComponent<MenuchanracterIdleAnimationHandler>().enabled = false;
 				SoundManager.mInstance.PlayEffectsButton();
 				GlobalVariables.g_bMenuTouch = false ;
 				OnPlayClick();
-				DisableMenupage();
+				DisableMenuPage();
 
 			}
-			else if(ray_Pos_1.collider.gameObject.name == "SelectWolfCollider")	// Select Wolf Button
+			else if(hit.collider.gameObject.name == "SelectWolfCollider")	// Select Wolf Button
 			{
 				SoundManager.mInstance.PlayEffectsButton();
 				OnWolfSelect();
@@ -557,7 +557,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		{
 			if(sButtonName == "Close")
 			{
-				OncloseWolfUnlockPopUp();
+				OnCloseWolfUnlockPopUp();
 			}
 			else if(sButtonName == "Buy")
 			{
@@ -589,7 +589,7 @@ public class MenuHandlerScript : MonoBehaviour {
 	{
 	}
 
-	#region  MenuSpecifCalls
+	#region  MenuSpecificCalls
 	//Menu Page
 	void MoreGames()
 	{
@@ -654,7 +654,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		}
 		else
 		{
-			onWolfSelectClick();
+			OnWolfSelectClick();
 		}
 	}
 	//Theme Select
@@ -684,23 +684,23 @@ public class MenuHandlerScript : MonoBehaviour {
 	{
 		// Stays 1 when the theme is neither SNOW nor WATER, so only level 1 is unlocked and, with
 		// a total of 0, the unlock button is hidden.
-		int i_TotalLevels = 1;
+		int i_LevelsEnabled = 1;
 		int i_TotalLevelCount = 0;
 		if(mTheme == eGAME_THEME.SNOW)
 		{
-			i_TotalLevels = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme1);
+			i_LevelsEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme1);
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme1; 
 		}
 		else if(mTheme == eGAME_THEME.WATER)
 		{
-			i_TotalLevels = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2);
+			i_LevelsEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2);
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme2; 
 		}
 
 		// Shows the lock overlay of each level exactly when it is locked in the chosen theme.
 		for (int i = 0; i < g_LevelLocks.Length; i++) 
 		{
-			g_LevelLocks[i].guiTexture.enabled = i >= i_TotalLevels;
+			g_LevelLocks[i].guiTexture.enabled = i >= i_LevelsEnabled;
 		}
 
 		mPageSelected = ePAGE.LevelSelection;
@@ -709,7 +709,7 @@ public class MenuHandlerScript : MonoBehaviour {
 		// Only while levels remain locked does the visit count as an offer; every third such visit
 		// (count 3, 6, 9...) opens the pop-up. The count is saved so the rhythm carries over
 		// between sessions.
-		if(i_TotalLevels < i_TotalLevelCount)
+		if(i_LevelsEnabled < i_TotalLevelCount)
 		{
 			_LevelUnlockBtn.guiTexture.enabled = true;
 			mi_LevelUnlockPopUpCount++;
@@ -749,7 +749,7 @@ public class MenuHandlerScript : MonoBehaviour {
 	/// </summary>
 	void OnCloseLevelSelectionPopUpClick()
 	{
-		int i_TotalLevels = 1;
+		int i_LevelsEnabled = 1;
 		int i_TotalLevelCount = 0;
 		// Reverses the pop-up only when it is open, because this is also reached from the level
 		// page itself after a purchase, where nothing is shown to reverse.
@@ -758,20 +758,20 @@ public class MenuHandlerScript : MonoBehaviour {
 		mPageSelected = ePAGE.LevelSelection;
 		if(mTheme == eGAME_THEME.SNOW)
 		{
-			i_TotalLevels = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme1);
+			i_LevelsEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme1);
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme1; 
 		}
 		else if(mTheme == eGAME_THEME.WATER)
 		{
-			i_TotalLevels = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2);
+			i_LevelsEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sTotalLevelEnabledInTheme2);
 			i_TotalLevelCount = GlobalVariables.g_iTotalLevelsInTheme2; 
 		}
 		
 		for (int i = 0; i < g_LevelLocks.Length; i++) 
 		{
-			g_LevelLocks[i].guiTexture.enabled = i >= i_TotalLevels;
+			g_LevelLocks[i].guiTexture.enabled = i >= i_LevelsEnabled;
 		}
-		if(i_TotalLevels < i_TotalLevelCount)
+		if(i_LevelsEnabled < i_TotalLevelCount)
 		{
 			_LevelUnlockBtn.guiTexture.enabled = true;
 		}
@@ -790,7 +790,7 @@ public class MenuHandlerScript : MonoBehaviour {
 	void OnWolfUnlockClick()
 	{
 		GoogleIAB.purchaseProduct("com.example.wolfsimulatorextreme.unlockallwolves");
-        OncloseWolfUnlockPopUp();
+        OnCloseWolfUnlockPopUp();
 
 	}
 	void OnRemoveAds()
@@ -823,11 +823,11 @@ public class MenuHandlerScript : MonoBehaviour {
         }
         else if (mPageSelected == ePAGE.WolfSelection)
         {
-            OncloseWolfUnlockPopUp();
+            OnCloseWolfUnlockPopUp();
         }
     }
 
-    void OncloseWolfUnlockPopUp()
+    void OnCloseWolfUnlockPopUp()
     {
 		if(PlayerPrefs.GetInt(GlobalVariables.g_sEnabledWolf) < GlobalVariables.g_iTotalWolfCharacters)
 		{
@@ -873,7 +873,7 @@ public class MenuHandlerScript : MonoBehaviour {
 			_LevelUnlockBtn.GetComponent<BtnEffect>().enabled = false;
 			// The wolf page's unlock button gets its effect only after the transition, 2.5 s.
 			Invoke("EnableAnimationForUnlockWolfs",2.5f);
-			onWolfSelectClick();
+			OnWolfSelectClick();
 		}
 	}
 
@@ -885,16 +885,16 @@ public class MenuHandlerScript : MonoBehaviour {
 		// lowered here.
 		if(PlayerPrefs.GetInt(GlobalVariables.g_sEnabledWolf) < GlobalVariables.g_iTotalWolfCharacters) // texts to determine if some wolves should be enabled
 		{
-			int i_WolfEnabled = PlayerPrefs.GetInt(GlobalVariables.g_sCurrentWolfLevel);
-			if(i_WolfEnabled >= 10)
+			int i_WolfLevel = PlayerPrefs.GetInt(GlobalVariables.g_sCurrentWolfLevel);
+			if(i_WolfLevel >= 10)
 			{
 				PlayerPrefs.SetInt(GlobalVariables.g_sEnabledWolf,4);
 			}
-			else if( i_WolfEnabled >= 6 )
+			else if( i_WolfLevel >= 6 )
 			{
 				PlayerPrefs.SetInt(GlobalVariables.g_sEnabledWolf,3);
 			}
-			else if (i_WolfEnabled >= 3)
+			else if (i_WolfLevel >= 3)
 			{
 				PlayerPrefs.SetInt(GlobalVariables.g_sEnabledWolf,2);
 			}
@@ -904,7 +904,7 @@ public class MenuHandlerScript : MonoBehaviour {
 			}
 		}
 	}
-	void onWolfSelectClick()
+	void OnWolfSelectClick()
 	{
         
 
@@ -917,7 +917,7 @@ public class MenuHandlerScript : MonoBehaviour {
 
 		WolfEnabledCheck();
 		changeWolfSelectionButtonVisibility();
-		EnableFoRSelectedWolf(true);
+		EnableForSelectedWolf(true);
 		mPageSelected = ePAGE.WolfSelection;
 		MenuPageCameraScript.Instance.ChangeCameraTarget(ePAGE.WolfSelection);
 		s_WolfAnim.CallAllAnims();
@@ -941,7 +941,7 @@ public class MenuHandlerScript : MonoBehaviour {
 	}
 	void OnWolfSelectClose()
 	{
-		EnableFoRSelectedWolf(false);
+		EnableForSelectedWolf(false);
 		SoundManager.mInstance.PlayBG1Sound(eSoundState.On);
 		SoundManager.mInstance.PlayBG2Sound(eSoundState.Off);
 		GlobalVariables.g_bMenuTouch = false ;
@@ -963,14 +963,14 @@ public class MenuHandlerScript : MonoBehaviour {
 	}
 	void OnNextWolfClick()
 	{
-		// Blocks a new move while the previous walk is still running; menuWolfSelction is cleared
+		// Blocks a new move while the previous walk is still running; menuWolfSelection is cleared
 		// 2 s later by EnableTouchForWolfSelection.
-		if(GlobalVariables.g_iCurrentWolfSelected >= GlobalVariables.g_iTotalWolfCharacters || menuWolfSelction)
+		if(GlobalVariables.g_iCurrentWolfSelected >= GlobalVariables.g_iTotalWolfCharacters || menuWolfSelection)
 		{
 			return;
 		}
 
-		menuWolfSelction = true ;
+		menuWolfSelection = true ;
 
 		Invoke("EnableTouchForWolfSelection",2f);
 
@@ -1039,11 +1039,11 @@ public class MenuHandlerScript : MonoBehaviour {
 
 	void EnableTouchForWolfSelection()
 	{
-		menuWolfSelction = false ;
+		menuWolfSelection = false ;
 	}
 
 
-	void EnableFoRSelectedWolf(bool Enable)
+	void EnableForSelectedWolf(bool Enable)
 	{
 		// Turns all idle handlers off first, so at most the centred wolf idles; with false nothing
 		// idles.
@@ -1074,11 +1074,11 @@ public class MenuHandlerScript : MonoBehaviour {
 
 	void OnPreviousWolfClick()
 	{
-		if(GlobalVariables.g_iCurrentWolfSelected <= 0  || menuWolfSelction)
+		if(GlobalVariables.g_iCurrentWolfSelected <= 0  || menuWolfSelection)
 		{
 			return;
 		}
-		menuWolfSelction = true ;
+		menuWolfSelection = true ;
 		Invoke("EnableTouchForWolfSelection",2f);
 		switch (GlobalVariables.g_iCurrentWolfSelected) 
 		{
