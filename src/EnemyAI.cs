@@ -300,7 +300,7 @@ public class EnemyAI : Animals
 		// resumes normal behaviour.
 		if (_distFromPlayer >= 25) {
 			Debug.Log ("Respawn -- ");
-			transform.position = new Vector3 (_spawnPosition.x, _spawnPosition.y, _spawnPosition.z);
+			transform.position = _spawnPosition;
 			_defeatMe = false;
 		}
 	}
@@ -452,8 +452,8 @@ public class EnemyAI : Animals
 				GameObject _HitFx = (GameObject)Instantiate (GamePlayManager.Instance.mg_HitParticle);
 				_HitFx.transform.position = transform.position + new Vector3 (0, .5f, 0);
 				// Fraction of health lost, for example 1 - 2/3 = 0.33 after one normal hit.
-				float width = 1 - (mf_HealthAvaliable / mf_HealthMax);
-				Debug.Log ("Health bar -- " + width);
+				float healthLost = 1 - (mf_HealthAvaliable / mf_HealthMax);
+				Debug.Log ("Health bar -- " + healthLost);
 				AnimationControl (eCHARACTERSTATE.GetHit);
 				StartCoroutine (BackToIdleAnimation (GetHitAnimation.length));
 

@@ -30,7 +30,7 @@ public class EnemyPlacementHandler : MonoBehaviour
 	#endregion
 	GameObject[] m_FreeRoamObjectsList;
 	
-	List<GameObject> mArr_ObjectsInstanciatedInFreeRoam;
+	List<GameObject> mArr_ObjectsInstantiatedInFreeRoam;
 	
 	ArrayList mArr_FreeRoamObjectsTempArray = new ArrayList();
 	//Array list to keep track of tag's	
@@ -116,10 +116,10 @@ public class EnemyPlacementHandler : MonoBehaviour
 			
 			Debug.Log ("Instanci");
 			GameObject anEnemy = (GameObject)Instantiate (TempObjectToInstantiate);
-			if (mArr_ObjectsInstanciatedInFreeRoam == null) {
-				mArr_ObjectsInstanciatedInFreeRoam = new List<GameObject> ();	
+			if (mArr_ObjectsInstantiatedInFreeRoam == null) {
+				mArr_ObjectsInstantiatedInFreeRoam = new List<GameObject> ();	
 			}
-			mArr_ObjectsInstanciatedInFreeRoam.Add (anEnemy);
+			mArr_ObjectsInstantiatedInFreeRoam.Add (anEnemy);
 			anEnemy.transform.position = currentSelectedGameObject.transform.position;
 			// The spawn point is saved on the animal so OnEnemyDie can return it to the pool.
 			anEnemy.GetComponent<EnemyRespawnController>().mg_RefGameObjectForRespawnAfterrDetah = currentSelectedGameObject; 
@@ -135,7 +135,7 @@ public class EnemyPlacementHandler : MonoBehaviour
 	
 	public List<GameObject> getEnemyDatas ()
 	{
-		return mArr_ObjectsInstanciatedInFreeRoam;
+		return mArr_ObjectsInstantiatedInFreeRoam;
 	}
 	
 	public void OnEnemyDie (GameObject _obj)
@@ -146,8 +146,8 @@ public class EnemyPlacementHandler : MonoBehaviour
 		}
 		// Gets a NullReferenceException if no animal has been spawned yet, because the list is
 		// created on first spawn.
-		if (mArr_ObjectsInstanciatedInFreeRoam.Contains (_obj)) {
-			mArr_ObjectsInstanciatedInFreeRoam.Remove (_obj);	
+		if (mArr_ObjectsInstantiatedInFreeRoam.Contains (_obj)) {
+			mArr_ObjectsInstantiatedInFreeRoam.Remove (_obj);	
 		}
 		
 	}
@@ -159,13 +159,11 @@ public class EnemyPlacementHandler : MonoBehaviour
 	/// </summary>
 	int getEnemyToCreate ()
 	{
-		int _tempInt = CharacterControllerScript.Instance.mi_CharacterLevel;
-		_tempInt = _tempInt + 1;
-		if (_tempInt > 7) {
-			_tempInt = 7;
+		int _typeCount = CharacterControllerScript.Instance.mi_CharacterLevel + 1;
+		if (_typeCount > 7) {
+			_typeCount = 7;
 		}
-		int _tempObjectToCreate = Random.Range (0, _tempInt);
-		return _tempObjectToCreate;
+		return Random.Range (0, _typeCount);
 	
 	}
 	public GameObject getObjectToBeInstantiated (eENEMY_TYPE mType)
@@ -201,8 +199,7 @@ public class EnemyPlacementHandler : MonoBehaviour
 			break;
 		case eENEMY_TYPE.Fish:
 			// Picks any fish prefab at random; the array must not be empty.
-			int tempInt = Random.Range (0, mg_Fish.Length);
-			tempObjectToInstantiate = mg_Fish [tempInt];
+			tempObjectToInstantiate = mg_Fish [Random.Range (0, mg_Fish.Length)];
 			break;
 		case eENEMY_TYPE.Hippo:
 			tempObjectToInstantiate = mg_Hippo;

@@ -219,7 +219,7 @@ public class GamePlayManager : MonoBehaviour
     #endregion
 
 
-    #region UDATE
+    #region UPDATE
     void Update()
     {
         if (b_EnableCinematicEffect == true)
@@ -499,7 +499,7 @@ public class GamePlayManager : MonoBehaviour
             iTotalLevels = GlobalVariables.g_iTotalLevelsInTheme2;
         }
         mg_LevelCompleteUI.GetComponent<ButtonAnims>().CallAllAnims();
-        if (iLevelplayed == 15)
+        if (iLevelplayed == iTotalLevels)
         {
             // The NextLevel button must be active here, because GameObject.Find cannot see
             // inactive objects, so the page is shown first.

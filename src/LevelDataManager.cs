@@ -92,7 +92,7 @@ public class LevelDataManager : MonoBehaviour {
 			//Code to handle player position.
 			if(obj.GetComponent<LevelObjects>() && obj.GetComponent<LevelObjects>().mEnemyType ==  eENEMY_TYPE.PLAYER_WOLF){
 				
-				if((arr_PlayerPos == null)){
+				if(arr_PlayerPos == null){
 					arr_PlayerPos = new ArrayList();
 				}
 				// Start markers are hidden but kept as positions, so they need a renderer.
@@ -121,94 +121,94 @@ public class LevelDataManager : MonoBehaviour {
 		eENEMY_TYPE _type = _obj.GetComponent<EnemyAI>().mEnemyType;
 		
 		
-		bool _tempBool  = false;
+		bool _isTarget  = false;
 		switch(_type){
 		
 		case eENEMY_TYPE.Hen:
 			if(b_IsHen){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 			
 		case eENEMY_TYPE.Rabbit:
 			if(b_IsRabbit){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 		case eENEMY_TYPE.Sheep:
 			if(b_IsSheep){
-				 _tempBool = true;	
+				 _isTarget = true;	
 			}
 			break;
 		case eENEMY_TYPE.Dear_RunningAway:
 			if(b_IsDearEscape){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 			
 		case eENEMY_TYPE.Bear:
 			if(b_IsBear){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 		case eENEMY_TYPE.Dear_Attacking:
 			if(b_IsDearAttack){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 		case eENEMY_TYPE.Fox:
 			if(b_IsFox){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 		case eENEMY_TYPE.Wolf:
 			if(b_IsWolf){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 		case eENEMY_TYPE.Fish:
 			if(b_IsFish){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 			
 		case eENEMY_TYPE.Shark:
 			if(b_IsShark){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 		case eENEMY_TYPE.Crocodile:
 			if(b_IsCrocodile){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 			
 			
 		case eENEMY_TYPE.Hippo:
 			if(b_IsHippo){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 		case eENEMY_TYPE.Rhino:
 			if(b_IsRhino){
-				_tempBool = true;	
+				_isTarget = true;	
 			}
 			break;
 		}
-		return _tempBool;
+		return _isTarget;
 		
 	}
 	
 	void ResetPosOfWolf(){
 		// With no start markers the wolf stays where the scene placed it.
-		if(!((arr_PlayerPos == null)) && arr_PlayerPos.Count > 0){
+		if(arr_PlayerPos != null && arr_PlayerPos.Count > 0){
 			// The integer Range excludes its maximum, so the index is 0 to Count-1. The wolf is
 			// placed 0.25 above the chosen marker and takes its rotation.
 			int index = UnityEngine.Random.Range(0,arr_PlayerPos.Count);

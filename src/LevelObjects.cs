@@ -8,19 +8,19 @@ public class LevelObjects : MonoBehaviour {
 	public eENEMY_TYPE mEnemyType; // Enemy type of this object
 	
 	void Start () {
-		GameObject _obj= EnemyPlacementHandler.Instance.getObjectToBeInstantiated(mEnemyType);
+		GameObject _prefab= EnemyPlacementHandler.Instance.getObjectToBeInstantiated(mEnemyType);
 		// When no prefab comes back the placeholder stays. LevelDataManager then uses it as a wolf
 		// start point if its type is PLAYER_WOLF.
-		if (_obj== null) 
+		if (_prefab== null) 
 				return;
 		
 
-		GameObject dummy  = Instantiate(_obj) as GameObject;
+		GameObject _enemy  = Instantiate(_prefab) as GameObject;
 
 		// Only position is copied; rotation comes from the prefab. The same parent keeps the
 		// spawned enemy among the level's children, where LevelDataManager's scan looks.
-		dummy.transform.position = this.transform.position;
-		dummy.transform.parent = this.transform.parent;
+		_enemy.transform.position = this.transform.position;
+		_enemy.transform.parent = this.transform.parent;
 		// The placeholder is gone before LevelDataManager scans the children 0.05s later.
 		DestroyImmediate(this.gameObject);
 	}

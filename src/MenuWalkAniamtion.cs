@@ -16,7 +16,7 @@ public class MenuWalkAniamtion : MonoBehaviour {
 	/// </summary>
 	public void MoveToCentreFromLeft()
 	{
-		ChangeToWalkAniamtion();
+		ChangeToWalkAnimation();
 		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath("WolfEntry"), "time", 3.0f, "orienttopath", true,"easetype",iTween.EaseType.linear,"oncomplete","CameToCenter","oncompletetarget",gameObject));
 	}	
 	/// <summary>
@@ -24,7 +24,7 @@ public class MenuWalkAniamtion : MonoBehaviour {
 	/// </summary>
 	public void MoveToRightFromCenter()
 	{
-		ChangeToWalkAniamtion();
+		ChangeToWalkAnimation();
 		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath("WolfExit"), "time", 3.0f, "orienttopath", true,"easetype",iTween.EaseType.linear));
 	}
 	
@@ -33,12 +33,12 @@ public class MenuWalkAniamtion : MonoBehaviour {
 	/// </summary>
 	public void MoveToCenterFromRight()
 	{
-		ChangeToWalkAniamtion();
+		ChangeToWalkAnimation();
 		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPathReversed("WolfExit"), "time", 3.0f, "orienttopath", true,"easetype",iTween.EaseType.linear,"oncomplete","CameToCenter","oncompletetarget",gameObject));
 	}	
 	public void MoveToLeftFromCenter()
 	{
-		ChangeToWalkAniamtion();
+		ChangeToWalkAnimation();
 		iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPathReversed("WolfEntry"), "time", 3.0f, "orienttopath", true,"easetype",iTween.EaseType.linear));
 	}
 	
@@ -47,7 +47,7 @@ public class MenuWalkAniamtion : MonoBehaviour {
 	/// Stops a coroutine by name on this component only, so this call has no effect on the idle
 	/// handler's own coroutine.
 	/// </summary>
-	void ChangeToWalkAniamtion()
+	void ChangeToWalkAnimation()
 	{
 
 

@@ -78,14 +78,14 @@ public class MiniMapHandler : MonoBehaviour
 			float distance = Vector3.Distance (enemyPos, playerPosition);
 			if (distance <= mf_MiniMapDistance) {	
 				//Get the angle between two positions
-				float theangle = Mathf.Atan2 (playerPosition.z - obj.transform.position.z, playerPosition.x - obj.transform.position.x); 
+				float angle = Mathf.Atan2 (playerPosition.z - obj.transform.position.z, playerPosition.x - obj.transform.position.x); 
 				//Convert the angle into degrees
-				float tangle = 57.29578f * theangle; 
+				float angleInDegrees = Mathf.Rad2Deg * angle; 
 				
-				if (tangle < 0) {
-					tangle += 360;
-				} else if (tangle > 360) {
-					tangle -= 360;
+				if (angleInDegrees < 0) {
+					angleInDegrees += 360;
+				} else if (angleInDegrees > 360) {
+					angleInDegrees -= 360;
 				}
 				
 				// Offsets are divided by mf_MiniMapDistance, so a shown enemy lands within -1..1

@@ -9,7 +9,7 @@ public class SpriteProgressBarTestScript : MonoBehaviour
     float mf_Percentage;
 
     float mf_MaxTimer = 1.0f;
-    float mF_Timer;
+    float mf_Timer;
 
 	// Use this for initialization
 	void Start () 
@@ -22,11 +22,11 @@ public class SpriteProgressBarTestScript : MonoBehaviour
     {
 	    if(mf_Val < mf_Max)
         {
-            mF_Timer += Time.deltaTime;
+            mf_Timer += Time.deltaTime;
 
-            if(mF_Timer >= mf_MaxTimer)
+            if(mf_Timer >= mf_MaxTimer)
             {
-                mF_Timer = 0.0f;
+                mf_Timer = 0.0f;
                 mf_Val += 1;
                 mf_Percentage = 1.0f - (mf_Val / mf_Max);
 

@@ -23,10 +23,10 @@ public class WolfHitController : MonoBehaviour
 				if (_col.gameObject.name == "EnemyAttackCollider") {
 						// The attack collider sits below the enemy, so the hit is passed on for
 						// the ancestor that holds EnemyAI.
-						GameObject _dummyCollidedObj = getParentObjectForHittingObject (_col.gameObject);
-						if (_dummyCollidedObj.GetComponent<EnemyAI> ()) {
+						GameObject _enemyObj = getParentObjectForHittingObject (_col.gameObject);
+						if (_enemyObj.GetComponent<EnemyAI> ()) {
 								Debug.Log ("1112223333----Collision Trigger");
-								CharacterControllerScript.Instance.OnEnemyHitting (_dummyCollidedObj);
+								CharacterControllerScript.Instance.OnEnemyHitting (_enemyObj);
 						}
 				}
 		}
