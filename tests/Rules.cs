@@ -1,4 +1,4 @@
-// The rules the jobs rest on, each test catching one family of faults. Branches that input cannot
+// The rules the game rests on, each test catching one family of faults. Branches that input cannot
 // reach quickly are entered by calling the game's own method, as the note on each says.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 10-20: a game in Snow_Theme or Water_Theme, reached through the menu as a player does.
+// A game in Snow_Theme or Water_Theme, reached through the menu as a player does.
 using System.Collections;
 using System.Linq;
 using UnityEngine;
@@ -6,10 +6,10 @@ using Xunit;
 using static Animals;
 using static eENEMY_TYPE;
 
-public class GameJobs : World
+public class GameTests : World
 {
 	[Fact]
-	public void Job10_GameStart_ChosenWolfLevelHelpMissionAndHud()
+	public void GameStart_ChosenWolfLevelHelpMissionAndHud()
 	{
 		ToMenu();
 		ToWolfPage();
@@ -41,7 +41,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job11_MovingTheWolf_RunWalkTurnJumpHowlDrinkAndRest()
+	public void MovingTheWolf_RunWalkTurnJumpHowlDrinkAndRest()
 	{
 		StartGame();
 		CharacterControllerScript c = Wolf;
@@ -112,7 +112,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job11_InWater_RunStaysOffAndGravityIsKept()
+	public void InWater_RunStaysOffAndGravityIsKept()
 	{
 		StartGame(theme: "Water");
 		float gravity = Wolf.mf_Gravity;
@@ -127,7 +127,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job12_Fighting_ChaseIdleEnemyBiteAndClawsToFood()
+	public void Fighting_ChaseIdleEnemyBiteAndClawsToFood()
 	{
 		PlayerPrefs.SetInt("TotalLevelInTheme1", 7);
 		StartGame(level: 7);
@@ -177,7 +177,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job12_PreyFleesWithin10Units()
+	public void PreyFleesWithin10Units()
 	{
 		StartGame();
 		EnemyAI hen = Enemies()[0];
@@ -189,7 +189,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job13_Eating_HoldOver1sBitesThirdBiteRemovesTheCarcass()
+	public void Eating_HoldOver1sBitesThirdBiteRemovesTheCarcass()
 	{
 		StartGame();
 		float before = Wolf.mf_HungryAvaliable;
@@ -227,7 +227,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job14_TimeTrialTargets_KillsCountDownToLevelComplete()
+	public void TimeTrialTargets_KillsCountDownToLevelComplete()
 	{
 		StartGame();
 		LevelDataManager level = Level;
@@ -265,7 +265,7 @@ public class GameJobs : World
 	[InlineData("Rate", 1, 0)]
 	[InlineData("Cancel", 0, 1)]
 	[InlineData("Later", 0, 0)]
-	public void Job14_RatePopUpAfterLevel2_RecordsTheAnswer(string button, int rated, int cancelled)
+	public void RatePopUpAfterLevel2_RecordsTheAnswer(string button, int rated, int cancelled)
 	{
 		PlayerPrefs.SetInt("TotalLevelInTheme1", 2);
 		StartGame(level: 2);
@@ -284,7 +284,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job15_GameOver_FailPageAdsAndWaterCollidersRemoved()
+	public void GameOver_FailPageAdsAndWaterCollidersRemoved()
 	{
 		StartGame(theme: "Water");
 		int mark = Lines.Count;
@@ -310,7 +310,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job16_Pause_PageMissionSoundAndResumeAfterAQuarterSecond()
+	public void Pause_PageMissionSoundAndResumeAfterAQuarterSecond()
 	{
 		StartGame();
 		Kill(Enemies()[0]);
@@ -341,7 +341,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job17_FreeRoamLevelling_PointsAddToProgressAndTheHud()
+	public void FreeRoamLevelling_PointsAddToProgressAndTheHud()
 	{
 		StartGame(freeRoam: true);
 		Assert.Equal("0/100", Text("LevelUpScore"));
@@ -358,7 +358,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job18_FreeRoamSpawning_OneAnimalAtEachUnseenFarPointAndBackAfterDeath()
+	public void FreeRoamSpawning_OneAnimalAtEachUnseenFarPointAndBackAfterDeath()
 	{
 		StartGame(freeRoam: true);
 		var animals = FreeRoamAnimals();
@@ -378,7 +378,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job19_MiniMap_NearEnemiesAtTheirOffsetOthersParkedPlayerTurns()
+	public void MiniMap_NearEnemiesAtTheirOffsetOthersParkedPlayerTurns()
 	{
 		StartGame();
 		MiniMapHandler map = Find<MiniMapHandler>();
@@ -401,7 +401,7 @@ public class GameJobs : World
 	}
 
 	[Fact]
-	public void Job20_KillCinematic_OrbitsFor10Point5sButNotAfterTheLastKill()
+	public void KillCinematic_OrbitsFor10Point5sButNotAfterTheLastKill()
 	{
 		StartGame();
 		var hens = Enemies();

@@ -1,13 +1,13 @@
-// Jobs 21, 22 and 24: sound, ads, and the small components (in tiny scenes built through the stand-in).
+// Sound, ads, and the small components (in tiny scenes built through the stand-in).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class ServiceJobs : World
+public class ServiceTests : World
 {
 	[Fact]
-	public void Job21_SoundAndMute_ClipsPlayWolfSoundsDoNotStackMuteFollows()
+	public void SoundAndMute_ClipsPlayWolfSoundsDoNotStackMuteFollows()
 	{
 		PlayerPrefs.SetInt("IsSoundEnabled", 0);
 		Wait(2.2);
@@ -41,7 +41,7 @@ public class ServiceJobs : World
 	}
 
 	[Fact]
-	public void Job22_Ads_InterstitialForListedStatesPopupIconsHideAndShow()
+	public void Ads_InterstitialForListedStatesPopupIconsHideAndShow()
 	{
 		IntegerAdsManager ads = Ads;
 		Frame();
@@ -69,7 +69,7 @@ public class ServiceJobs : World
 	}
 
 	[Fact]
-	public void Job24_ScrollUVOffsetIs2After4sAndTimedDestroyRemovesAfter5s()
+	public void ScrollUVOffsetIs2After4sAndTimedDestroyRemovesAfter5s()
 	{
 		GameObject scroller = null, doomed = null;
 		StandIn.Register("Tiny", () =>
@@ -97,7 +97,7 @@ public class ServiceJobs : World
 	}
 
 	[Fact]
-	public void Job24_SmallComponents_ScrollersSizeBarsButtonBodyAndLevel()
+	public void SmallComponents_ScrollersSizeBarsButtonBodyAndLevel()
 	{
 		var g = new Dictionary<string, GameObject>();
 		GlobalVariables.g_iSelectedLevelForGamePlay = 2;

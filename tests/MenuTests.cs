@@ -1,12 +1,12 @@
-// Jobs 1-9 and 23: the loading screen and the menu, driven by the host's taps.
+// The loading screen and the menu, driven by the host's taps.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobs : World
+public class MenuTests : World
 {
 	[Fact]
-	public void Job01_LoadingScreen_CyclesTheTextAndLoadsTheMenuAfter2s()
+	public void LoadingScreen_CyclesTheTextAndLoadsTheMenuAfter2s()
 	{
 		PlayerPrefs.SetInt("OnRateCancelClic", 1);
 		GUIText text = F<GameObject>(Find<LoadingPageScript>(), "mg_Text").guiText;
@@ -23,7 +23,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job02_FirstMenuLoad_SeedsDefaultsAndRunsTheIntroTimeline()
+	public void FirstMenuLoad_SeedsDefaultsAndRunsTheIntroTimeline()
 	{
 		Wait(2.2);
 		Assert.Equal("MenuScene", StandIn.Scene);
@@ -66,7 +66,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job03_LaterMenuLoad_SkipsTheIntroAndTakesTouchAtOnce()
+	public void LaterMenuLoad_SkipsTheIntroAndTakesTouchAtOnce()
 	{
 		StartGame(freeRoam: true);
 		Tap("Pause");
@@ -88,7 +88,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job04_Settings_SoundPromoMoreGamesAndHome()
+	public void Settings_SoundPromoMoreGamesAndHome()
 	{
 		ToMenu();
 		Tap("SettingsButton", 3);
@@ -119,7 +119,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job05_Store_HidesWhatIsOwnedAndRequestsUnpaid()
+	public void Store_HidesWhatIsOwnedAndRequestsUnpaid()
 	{
 		ToMenu();
 		PlayerPrefs.SetString("NoAds", "true");
@@ -140,7 +140,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job06_NoAds_RequestsItsProductAndHidesOnceOwned()
+	public void NoAds_RequestsItsProductAndHidesOnceOwned()
 	{
 		ToMenu();
 		Tap("NoAds");
@@ -155,7 +155,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job07_TimeTrialPath_ModeThemeLevelPagesAndBack()
+	public void TimeTrialPath_ModeThemeLevelPagesAndBack()
 	{
 		PlayerPrefs.SetInt("TotalLevelInTheme1", 3);
 		PlayerPrefs.SetInt("TotalLevelInTheme2", 2);
@@ -193,7 +193,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job08_FreeRoamPath_WolfPageDirectlyAndAlwaysSnow()
+	public void FreeRoamPath_WolfPageDirectlyAndAlwaysSnow()
 	{
 		ToMenu();
 		Tap("Play", 1);
@@ -212,7 +212,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job09_WolfPage_ArrowsNamesLocksUnlockAndSelection()
+	public void WolfPage_ArrowsNamesLocksUnlockAndSelection()
 	{
 		ToMenu();
 		ToWolfPage(theme: "Water");
@@ -260,7 +260,7 @@ public class MenuJobs : World
 	}
 
 	[Fact]
-	public void Job23_MenuWolves_IdleAndHowlAlternateAndWalkTheNamedPaths()
+	public void MenuWolves_IdleAndHowlAlternateAndWalkTheNamedPaths()
 	{
 		ToMenu();
 		Animation anim = Menu.mg_MenuWolf.GetComponent<Animation>();
