@@ -681,11 +681,11 @@ public class GamePlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The float casts keep the ratio from truncating. For example, 50/200 gives 25 rather than 0.
+    /// The float cast keeps the ratio from truncating. For example, 50/200 gives 25 rather than 0.
     /// </summary>
     void LevelUpProgressBar()
     {
-        mg_LevelUpProgressBar.GetComponent<GUIProgressBar>().mf_Percentage = (((float)mi_LevelUpValue / (float)mi_LevelTargetValue) * 100);
+        mg_LevelUpProgressBar.GetComponent<GUIProgressBar>().mf_Percentage = (((float)mi_LevelUpValue / mi_LevelTargetValue) * 100);
     }
 
     /// <summary>
