@@ -91,7 +91,7 @@ public class CharacterControllerScript : Animals {
 	private bool mb_IsAttacking =false;
 	private bool b_CanEat= false;
 	private bool mb_IsEating= false;
-	private GameObject mg_EattableObject;
+	private GameObject mg_EatableObject;
 
 	private float f_EatTouchTimer=0f;
 	private float f_EatTouchTargetTimer=1f;
@@ -689,15 +689,15 @@ public class CharacterControllerScript : Animals {
 	
 	IEnumerator disableEating(float delayTime)
 	{
-		// The bitten carcass is kept, as leaving its trigger during the delay clears mg_EattableObject.
-		GameObject eatenObject = mg_EattableObject;
+		// The bitten carcass is kept, as leaving its trigger during the delay clears mg_EatableObject.
+		GameObject eatenObject = mg_EatableObject;
 		yield return new WaitForSeconds(delayTime);
 			mb_IsEating =false;
 			eatenObject.GetComponent<EnemyRespawnController>().EatAnimal();
 			ChangeAnimation(eCHARACTERSTATE.Idle);
 			if(eatenObject.GetComponent<EnemyRespawnController>().mi_EatCount <=0)
 			{
-				mg_EattableObject = null;
+				mg_EatableObject = null;
 				mg_EatUIHandler.SetActive(false);
 				mg_EatingButton.guiTexture.enabled=false;
 			}
@@ -947,7 +947,7 @@ public class CharacterControllerScript : Animals {
 		}
 
 		if(_col.gameObject.tag=="Food" && mf_HungryAvaliable < mf_HungryMax){
-			mg_EattableObject = _col.gameObject;
+			mg_EatableObject = _col.gameObject;
 			mg_EatUIHandler.SetActive(true);
 			mg_EatingButton.guiTexture.enabled=true;
 			mg_EatingButton.SetActive(true);
@@ -977,7 +977,7 @@ public class CharacterControllerScript : Animals {
 		
 		if(_col.gameObject.tag=="Food")
 		{
-			mg_EattableObject = null;
+			mg_EatableObject = null;
 			mg_EatUIHandler.SetActive(false);
 			mg_EatingButton.guiTexture.enabled=false;
 			// Leaving the food also ends an eat touch that is being held.

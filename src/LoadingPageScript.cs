@@ -7,8 +7,8 @@ using UnityEngine;
 public class LoadingPageScript : MonoBehaviour
 {
     float f_Timer = 0;
-    float f_Targetimer = 1;
-    int _iTag;
+    float f_TargetTimer = 1;
+    int _iDotCount;
 
     [SerializeField]
     private GameObject mg_Text;
@@ -27,15 +27,15 @@ public class LoadingPageScript : MonoBehaviour
     void Update()
     {
         f_Timer += Time.deltaTime;
-        if (f_Timer > f_Targetimer)
+        if (f_Timer > f_TargetTimer)
         {
             f_Timer = 0;
-            _iTag++;
-            if (_iTag > 3)
+            _iDotCount++;
+            if (_iDotCount > 3)
             {
-                _iTag = 0;
+                _iDotCount = 0;
             }
-            switch (_iTag)
+            switch (_iDotCount)
             {
                 case 0:
                     mg_Text.guiText.text = "Loading";
